@@ -1,0 +1,25 @@
+namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
+{
+	/// <summary>
+	/// Статический класс, определяющий, является ли контрол #asided-контрол-ом.
+	/// </summary>
+	static class AsidedControlQualifier
+	{
+		/// <summary>
+		/// Метод определяет, является ли контрол #asided-контрол-ом.
+		/// </summary>
+		/// <param name="BoundTo">Значение параметра BoundTo#asided-контрола.</param>
+		static internal bool IsAsidedControl(string BoundTo)
+		{
+			var p = "@DocumentPagesCount";
+
+			// Ordinal, case-sensitive search anywhere in the text. A null BoundTo throws.
+			if (BoundTo.Contains(p))
+			{
+				return true;
+			}
+
+			return false;
+		}
+	}
+}
