@@ -29,5 +29,16 @@ namespace Jalmevo.WELTERIX.DocEngine
 		public void DeleteAttachment(string attachmentIdentifier)
 		{
 		}
+
+		public bool CheckAttachment(string attachmentName, byte[] attachmentBody, out string errorMessage)
+		{
+			errorMessage = null;
+			return true;
+		}
+
+		public bool ReloadDocumentAfterChanged
+		{
+			get { return false; }
+		}
 	}
 }

@@ -67,6 +67,17 @@ namespace Jalmevo.WELTERIX.DocEngine
 			}
 		}
 
+		public bool CheckAttachment(string attachmentName, byte[] attachmentBody, out string errorMessage)
+		{
+			errorMessage = null;
+			return true;
+		}
+
+		public bool ReloadDocumentAfterChanged
+		{
+			get { return false; }
+		}
+
 		/// <summary>
 		/// Информация об аттачменте с телом
 		/// </summary>

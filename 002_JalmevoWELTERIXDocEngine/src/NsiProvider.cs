@@ -90,6 +90,11 @@ namespace Jalmevo.WELTERIX.DocEngine
 			return false;
 		}
 
+		public string GetMainPackageDocumentNameByKnd(Guid currentDocumentId, string knd)
+		{
+			return string.Empty;
+		}
+
 		#endregion
 	}
 }

@@ -1,0 +1,39 @@
+using Jalmevo.WELTERIX.DocEngine.Interaction.ProcessProgress;
+using RalleTro.WELTERIX.DocEngine.QrCode;
+using Xunit;
+
+namespace WELTERIX.DocEngine.Tests.Core
+{
+    public class QrCodeAndProgressTests
+    {
+        [Fact]
+        public void QrCodeIsPngOrNullForEmptyText()
+        {
+            byte[] png = QrCodeGenerator.Create("ST00012|Name=ООО Тест");
+
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, new[] { png[0], png[1], png[2], png[3] });
+            Assert.Null(QrCodeGenerator.Create(""));
+        }
+
+        [Fact]
+        public void ProgressPartsAddUpOnParent()
+        {
+            var parent = new NullProcessProgress();
+            var aggregator = new ProcessProgressAggregator(parent);
+            var first = aggregator.CreateProgressPart(0.25);
+            first.StepCount = 4;
+            first.CompletedSteps = 4;
+            Assert.Equal(2500, parent.CompletedSteps);
+
+            var equalParent = new NullProcessProgress();
+            var equal = new EqualProcessProgressAggregator(equalParent, 2);
+            var part = equal.CreateProgressPart();
+            part.StepCount = 10;
+            part.CompletedSteps = 10;
+            equal.CreateProgressPart();
+            Assert.Equal(5000, equalParent.CompletedSteps);
+            Assert.Throws<System.InvalidOperationException>(() => equal.CreateProgressPart());
+            Assert.Throws<System.ArgumentOutOfRangeException>(() => aggregator.CreateProgressPart(0.8));
+        }
+    }
+}
