@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using Ciloci.Flee;
-using Ciloci.Flee.CalcEngine;
-using IExpression = Ciloci.Flee.IExpression;
+using Flee.PublicTypes;
+using IExpression = Flee.PublicTypes.IExpression;
 using RalleTro.WELTERIX.DocEngine.ExLang;
 
 namespace RalleTro.WELTERIX.DocEngine.ExLang

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Ciloci.Flee;
+using Flee.PublicTypes;
 using RalleTro.WELTERIX.DocEngine.ExLang;
 
 namespace RalleTro.WELTERIX.DocEngine.ExLang

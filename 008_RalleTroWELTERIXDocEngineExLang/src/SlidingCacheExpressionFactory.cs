@@ -2,7 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
-using Ciloci.Flee;
+using Flee.PublicTypes;
 
 namespace RalleTro.WELTERIX.DocEngine.ExLang
 {

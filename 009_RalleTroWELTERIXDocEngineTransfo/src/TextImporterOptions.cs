@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation
 {
@@ -24,14 +25,30 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation
         public bool UseThroughImportIfPossible { get; set; }
 
         /// <summary>
-        /// Member-wise copy; both fields are bools, so the copy shares nothing with the original.
+        /// Nodes imported after the template's content: the value at SourcePath goes to TargetPath.
+        /// </summary>
+        public List<AdditionalImportNode> AdditionalImportNodes { get; set; }
+
+        /// <summary>
+        /// Member-wise copy; the list of additional nodes is copied, not shared.
         /// </summary>
         public object Clone()
         {
             return new TextImporterOptions
                    {
-                       PartialImport = PartialImport, UseThroughImportIfPossible = UseThroughImportIfPossible
+                       PartialImport = PartialImport, UseThroughImportIfPossible = UseThroughImportIfPossible,
+                       AdditionalImportNodes = AdditionalImportNodes == null ? null : new List<AdditionalImportNode>(AdditionalImportNodes)
                    };
         }
+    }
+
+    /// <summary>
+    /// A source node to import besides those of the template.
+    /// </summary>
+    public class AdditionalImportNode
+    {
+        public string SourcePath { get; set; }
+
+        public string TargetPath { get; set; }
     }
 }
