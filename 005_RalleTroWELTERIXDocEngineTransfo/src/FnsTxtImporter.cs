@@ -6,7 +6,6 @@ using Jalmevo.WELTERIX.DocEngine.Interaction.ProcessProgress;
 using RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt.MetaInfo;
 using RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt.MetaInfo.ObjectModel.Import;
 using MC = RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt.MetaInfo.ObjectModel;
-using RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt.MetaInfo.ObjectModel.Common;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt
 {

@@ -520,5 +520,100 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt.MetaInfo.ObjectModel
         }
     }
 
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    public class StatusTips {
+        
+        private string titleField;
+        
+        private StatusTip[] statusTipField;
+
+        /// <remarks/>
+        public string Title {
+            get {
+                return this.titleField;
+            }
+            set {
+                this.titleField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [XmlElement("StatusTip")]
+        public StatusTip[] StatusTip {
+            get {
+                return this.statusTipField;
+            }
+            set {
+                this.statusTipField = value;
+            }
+        }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    public class StatusTip : OutputItem {
+        
+        private string ifTrueField;
+        
+        private object itemField;
+
+        private string defaultValueField;
+
+        /// <remarks/>
+        public string IfTrue {
+            get {
+                return this.ifTrueField;
+            }
+            set {
+                this.ifTrueField = value;
+            }
+        }
+
+        /// <remarks/>
+        [XmlElementAttribute("SourceNode", typeof(TargetNodeSourceNode))]
+        [XmlElementAttribute("Value", typeof(string))]
+        public object Item {
+            get {
+                return this.itemField;
+            }
+            set {
+                this.itemField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string DefaultValue {
+            get {
+                return this.defaultValueField;
+            }
+            set {
+                this.defaultValueField = value;
+            }
+        }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    public enum OutputCasing {
+        
+        /// <remarks/>
+        None,
+        
+        /// <remarks/>
+        Upper,
+        
+        /// <remarks/>
+        Lower,
+    }
+
 }
 #pragma warning restore 1591
