@@ -44,14 +44,14 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
         }
 
         public override void Export(XmlRepresentation source, Stream targetStream,
-            out string filename, out Encoding targetEncoding)
+            out string filename, out System.Text.Encoding targetEncoding)
         {
             Prepare(source.TemplateHandle);
 
             // http://www.microsoft.com/globaldev/getWR/steps/wrg_codepage.mspx
             try
             {
-                targetEncoding = Encoding.GetEncoding(_metaInfo.ObjectModelRoot.Encoding);
+                targetEncoding = System.Text.Encoding.GetEncoding(_metaInfo.ObjectModelRoot.Encoding);
             }
             catch (ArgumentException)
             {

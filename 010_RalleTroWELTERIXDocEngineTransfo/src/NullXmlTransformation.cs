@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Xml.XPath;
 using System.Xml.Xsl;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml {

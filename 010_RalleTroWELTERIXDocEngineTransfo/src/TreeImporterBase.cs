@@ -209,7 +209,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
                             MessageText = restriction.FailureMessage
                         });
 
-                        importerContext.TransformationProtocol.Status = TransformationStatus.Warning;
+                        importerContext.TransformationProtocol.Status = TransformationStatus.TransformationWarning;
                     }
                 }
             }
@@ -392,12 +392,12 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
             catch (InvalidInputDataException ex)
             {
                 importProtocol.Errors.Add(new TransformationImportError(ex.Message));
-                importProtocol.Status = TransformationStatus.Failure;
+                importProtocol.Status = TransformationStatus.TransformationFail;
             }
             catch (IncorrectMetaInfoException ex)
             {
                 importProtocol.Errors.Add(new TransformationImportError(ex.Message));
-                importProtocol.Status = TransformationStatus.Failure;
+                importProtocol.Status = TransformationStatus.TransformationFail;
             }
             finally
             {
