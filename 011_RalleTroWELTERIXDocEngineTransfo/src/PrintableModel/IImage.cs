@@ -7,6 +7,6 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel
     /// </summary>
     internal interface IImage : IRectangle, IPrintableElement
     {
-        Image Image { get; }
+        System.Drawing.Image Image { get; }
     }
 }

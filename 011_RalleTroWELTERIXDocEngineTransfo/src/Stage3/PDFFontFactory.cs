@@ -29,8 +29,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3 {
 		private static string SystemFontsDirectoryPath {
 			get {
 				if (_systemFontsDirectoryPath == null) {
-					// Fonts are looked up in the Fonts folder next to the system directory.
-					_systemFontsDirectoryPath = Directory.GetParent(Environment.SystemDirectory) + "\\Fonts\\";
+					// Fonts are looked up in the system fonts folder.
+					_systemFontsDirectoryPath = Environment.GetFolderPath(Environment.SpecialFolder.Fonts) + Path.DirectorySeparatorChar;
 				}
 				return _systemFontsDirectoryPath;
 			}

@@ -7,7 +7,8 @@ using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Jalmevo.WELTERIX.DocEngine.Interaction.ProcessProgress;
-using Color = iTextSharp.text.Color;
+using Color = iTextSharp.text.BaseColor;
+using Image = iTextSharp.text.Image;
 using PdfFont = iTextSharp.text.Font;
 using Rectangle = iTextSharp.text.Rectangle;
 
@@ -17,7 +18,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
     /// Renders pages of printable elements into a PDF, caching rendered text boxes, barcodes and
     /// rectangles for the duration of one build.
     /// </summary>
-    public class PrintableDocumentBuilder
+    public class PrintableDocumentBuilder : IPrintableDocumentBuilder
     {
         private IObjectsStorage<Key<IEanBarCode>, Image> _barCodes;
         private IObjectsStorage<Key<ITextBox>, Image> _textboxes;
@@ -109,7 +110,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
         private void FormatPage(PageOrientation documentOrientation, Page pg, PdfContentByte cb)
         {
             PageOrientation pageOrientation = pg.Orientation;
-            if (pg.Orientation == PageOrientation.UseDocumentDefault)
+            if (pg.Orientation == PageOrientation.Default)
             {
                 pageOrientation = documentOrientation;
             }
@@ -485,7 +486,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
         private static Image CreateImageForBarCode(PdfTemplate pdfTemplate, IEanBarCode printableModelBarCode)
         {
             // EAN8 and EAN13 models map to their code types; any other barcode gets code type 0.
-            var bcm = new BarcodeEAN()
+            var bcm = new BarcodeEan()
                           {
                               CodeType = printableModelBarCode is IEan8BarCode
                                              ? Barcode.EAN8
@@ -524,11 +525,13 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
         }
 
         /// <summary>
-        /// Images are not cached; black is passed as the colour for the System.Drawing conversion.
+        /// Images are not cached; the System.Drawing image is handed over as PNG bytes.
         /// </summary>
         private static void PutImage(PdfTemplate cb, IImage i)
         {
-             Image img = Image.GetInstance(i.Image, new Color(0, 0, 0));
+             var png = new MemoryStream();
+             i.Image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+             Image img = Image.GetInstance(png.ToArray());
           
              img.SetAbsolutePosition(i.Left, cb.Height - i.Top - i.Height);
              img.Rotation = i.RotationDegree;
