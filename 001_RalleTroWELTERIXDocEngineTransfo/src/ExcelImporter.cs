@@ -1,6 +1,5 @@
 using System.Transactions;
 using Jalmevo.WELTERIX.DocEngine.Interaction.ProcessProgress;
-using RalleTro.WELTERIX.DocEngine.Transformation.ExLangInfrastructure.ExLangTransform;
 using RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL;
 using RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.ExcelDataManager;
 using System.Xml;
@@ -66,7 +65,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel
         /// </summary>
         protected override XmlRepresentation ImportInternal(string templateHandle, TransformationProtocol protocol, IProcessProgress processProgress)
         {
-            base.LoadMetaInfo(templateHandle);
+            Prepare(templateHandle);
             // создаем документ с описанием метаданных
             var metaInfoXmlDoc = new XmlDocument();
             // MetaInfoXml must hold well-formed XML by now, because LoadXml throws on null or

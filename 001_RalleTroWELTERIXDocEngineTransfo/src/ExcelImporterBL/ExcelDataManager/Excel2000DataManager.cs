@@ -155,6 +155,26 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         }
 
         /// <summary>
+        /// Получение значения диапазона
+        /// </summary>
+        /// <param name="range">Объект, представляющий загруженный диапазон</param>
+        /// <returns>Значение диапазона в формате [,], индексы с 1</returns>
+        public object[,] GetRangeValues(object range)
+        {
+            return (object[,])range.GetType().InvokeMember("Value2", BindingFlags.GetProperty, null, range, null);
+        }
+
+        /// <summary>
+        /// Возвращает значение диапазона, без учета типа данных
+        /// </summary>
+        /// <param name="range">Объект, представляющий загруженный диапазон</param>
+        /// <returns>Строковое значение диапазона</returns>
+        public string GetSingleValue(object range)
+        {
+            return Convert.ToString(range.GetType().InvokeMember("Value", BindingFlags.GetProperty, null, range, null));
+        }
+
+        /// <summary>
         /// Возвращает кол-во строк в диапазоне
         /// </summary>
         /// <param name="range">Объект, представляющий загруженный диапазон</param>

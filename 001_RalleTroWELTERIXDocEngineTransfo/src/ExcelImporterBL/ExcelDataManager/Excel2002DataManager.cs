@@ -82,6 +82,16 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         }
 
         /// <summary>
+        /// Получение листа из документа.
+        /// </summary>
+        /// <param name="sheetIndex">Номер листа, начиная с 1</param>
+        /// <returns>Объект, представляющий загруженный лист</returns>
+        public object GetSheet(int sheetIndex)
+        {
+            return _excelBook.Sheets[sheetIndex];
+        }
+
+        /// <summary>
         /// Получение количества строк на листе.
         /// </summary>
         /// <param name="workSheet">Листа, загруженный с помощью метода GetSheet</param>
@@ -113,7 +123,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         public object GetRange(object WorkSheet, string RangeStart, string RangeEnd)
         {
             // The two arguments are the corner cells, and Excel builds the rectangle between them.
-            return ((Worksheet)WorkSheet).Range[RangeStart, RangeEnd];
+            return ((Worksheet)WorkSheet)[RangeStart, RangeEnd];
         }
 
         /// <summary>
@@ -124,7 +134,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         /// <returns>Диапазон данных</returns>
         public object GetRange(object WorkSheet, string Cell)
         {
-            return ((Worksheet)WorkSheet).Range[Cell, Type.Missing];
+            return ((Worksheet)WorkSheet)[Cell, Type.Missing];
         }
 
         /// <summary>
@@ -157,6 +167,27 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         public int GetColumnsCount(object Range)
         {
             return ((Range)Range).Columns.Count;
+        }
+
+        /// <summary>
+        /// Возвращает значение диапазона, без учета типа данных.
+        /// </summary>
+        /// <param name="Range">Объект, представляющий загруженный диапазон</param>
+        /// <returns>Строковое значение диапазона</returns>
+        public string GetSingleValue(object Range)
+        {
+            return Convert.ToString(((Range)Range)[Type.Missing]);
+        }
+
+        /// <summary>
+        /// Удалить лист в документе (лист скрывается).
+        /// </summary>
+        /// <param name="sheetIndex">Номер листа</param>
+        public void DeleteSheet(int sheetIndex)
+        {
+            var sheet = (Worksheet)GetSheet(sheetIndex);
+            sheet.Activate();
+            sheet.Visible = XlSheetVisibility.xlSheetHidden;
         }
 
         /// <summary>

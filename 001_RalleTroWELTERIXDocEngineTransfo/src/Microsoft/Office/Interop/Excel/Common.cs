@@ -115,6 +115,34 @@ namespace Microsoft.Office.Interop.Excel
         void SaveAs([In][Optional][MarshalAs(UnmanagedType.Struct)] object Filename, [In][Optional][MarshalAs(UnmanagedType.Struct)] object FileFormat, [In][Optional][MarshalAs(UnmanagedType.Struct)] object Password, [In][Optional][MarshalAs(UnmanagedType.Struct)] object WriteResPassword, [In][Optional][MarshalAs(UnmanagedType.Struct)] object ReadOnlyRecommended, [In][Optional][MarshalAs(UnmanagedType.Struct)] object CreateBackup, [In][Optional][DefaultParameterValue(XlSaveAsAccessMode.xlNoChange)] XlSaveAsAccessMode AccessMode, [In][Optional][MarshalAs(UnmanagedType.Struct)] object ConflictResolution, [In][Optional][MarshalAs(UnmanagedType.Struct)] object AddToMru, [In][Optional][MarshalAs(UnmanagedType.Struct)] object TextCodepage, [In][Optional][MarshalAs(UnmanagedType.Struct)] object TextVisualLayout, [In][Optional][MarshalAs(UnmanagedType.Struct)] object Local);
     }
 
+    /// <summary>
+    /// Declared as IDispatch only, like Range, so its calls go by dispatch ID.
+    /// </summary>
+    [ComImport()]
+    [Guid("000208D5-0000-0000-C000-000000000046")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [TypeIdentifier()]
+    public interface Application
+    {
+        Workbooks Workbooks { [DispId(572)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        bool DisplayAlerts { [DispId(343)] get; [DispId(343)] [param: In] set; }
+        int SheetsInNewWorkbook { [DispId(993)] get; [DispId(993)] [param: In] set; }
+    }
+
+    [ComImport()]
+    [Guid("000208DA-0000-0000-C000-000000000046")]
+    [TypeIdentifier()]
+    public interface Workbook : _Workbook
+    {
+    }
+
+    [ComImport()]
+    [Guid("000208D8-0000-0000-C000-000000000046")]
+    [TypeIdentifier()]
+    public interface Worksheet : _Worksheet
+    {
+    }
+
     //
     // Summary:
     //     XlSheetType
@@ -181,5 +209,37 @@ namespace Microsoft.Office.Interop.Excel
         // Summary:
         //     xlSheetVisible
         xlSheetVisible = -1
+    }
+
+    //
+    // Summary:
+    //     XlFileFormat. The value read from FileFormat is handed back to SaveAs; none is named here.
+    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlFileFormat")]
+    public enum XlFileFormat
+    {
+    }
+
+    //
+    // Summary:
+    //     XlSaveAsAccessMode
+    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlSaveAsAccessMode")]
+    public enum XlSaveAsAccessMode
+    {
+        //
+        // Summary:
+        //     xlNoChange
+        xlNoChange = 1
+    }
+
+    //
+    // Summary:
+    //     XlWBATemplate
+    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlWBATemplate")]
+    public enum XlWBATemplate
+    {
+        //
+        // Summary:
+        //     xlWBATWorksheet
+        xlWBATWorksheet = -4167
     }
 }
