@@ -69,7 +69,7 @@ namespace Infragistics.Documents.Excel
         public WorksheetItems<WorksheetRow> Rows { get; } = new WorksheetItems<WorksheetRow>();
 
         /// <summary>
-        /// "B7" or "B7:F9" (A1 form), 0-based in the region.
+        /// "B7" or "B7:F9" (A1 form); the region counts rows and columns from 0.
         /// </summary>
         public WorksheetRegion GetRegion(string address)
         {
