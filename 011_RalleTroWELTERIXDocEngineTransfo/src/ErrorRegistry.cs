@@ -29,13 +29,13 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF
 
 		internal void RegisterError(string errorTitle, string errorDescription, string errorSource)
 		{
-			RegisterError(errorTitle, errorDescription, errorSource, PrintablePageFileName, PrintableExportErrorType.ClassicMessage);
+			RegisterError(errorTitle, errorDescription, errorSource, PrintablePageFileName, PrintableExportErrorType.Unknown);
 		}
 
 		internal void RegisterError(string errorTitle, string errorDescription, string errorSource, string printablePageFileName)
 		{
 			RegisterError(errorTitle, errorDescription, errorSource, printablePageFileName,
-							 PrintableExportErrorType.ClassicMessage);
+							 PrintableExportErrorType.Unknown);
 		}
 
 		internal void RegisterError(string errorTitle, string errorDescription, string errorSource, string printablePageFileName,
@@ -58,14 +58,15 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF
 
 		internal void SetProtocolStatus()
 		{
-			// Any recorded error sets the status to Error; an empty list gives Success.
+			// Any recorded error sets the status to TransformationFail; an empty list gives
+			// TransformationOK.
 			if (TransformationProtocol.Errors.Count > 0)
 			{
-				TransformationProtocol.Status = TransformationStatus.Error;
+				TransformationProtocol.Status = TransformationStatus.TransformationFail;
 				return;
 			}
 
-			TransformationProtocol.Status = TransformationStatus.Success;
+			TransformationProtocol.Status = TransformationStatus.TransformationOK;
 		}
 
 		internal bool HasErrors()

@@ -123,7 +123,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF {
                     // An empty print model counts as an error, so stage 3 is skipped and no empty
                     // PDF is written.
                     if (stage2Result.PrintableDocument.Pages.Count == 0) {
-                        errorRegistry.RegisterError("Документ не содержит данных для печати", "Документ не содержит данных для печати", this.ToString(), null, PrintableExportErrorType.NoPrintableData);
+                        errorRegistry.RegisterError("Документ не содержит данных для печати", "Документ не содержит данных для печати", this.ToString(), null, PrintableExportErrorType.NoDataToPrint);
                     }
 
                     if (!errorRegistry.HasErrors()) {

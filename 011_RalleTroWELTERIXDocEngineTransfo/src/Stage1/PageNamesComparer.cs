@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
@@ -7,7 +8,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 	/// <summary>
 	/// Компаратор имен файлов печатных страниц. 
 	/// </summary>
-	public class PageNamesComparer : IComparer
+	public class PageNamesComparer : IComparer, IComparer<string>
 	{
 		/// <summary>
 		/// Метод сравнивает два имени печатных страниц по их порядковым номерам. 
@@ -15,6 +16,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 		public int Compare(object fileName1, object fileName2)
 		{
 			return CompareFileNames(fileName1 as string, fileName2 as string);
+		}
+
+		public int Compare(string fileName1, string fileName2)
+		{
+			return CompareFileNames(fileName1, fileName2);
 		}
 
 		private int CompareFileNames(string fileName1, string fileName2)

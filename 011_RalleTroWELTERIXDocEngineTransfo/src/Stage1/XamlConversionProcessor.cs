@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using RalleTro.WELTERIX.DocEngine.Transformation.PDF.TemplateModel;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 {

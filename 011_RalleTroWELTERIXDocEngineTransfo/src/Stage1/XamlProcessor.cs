@@ -16,7 +16,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1 {
             // When the template has no printable forms, an error is registered and an empty list
             // is returned.
             if (this._xamlMetaInfos == null || this._xamlMetaInfos.Count == 0) {
-                errorRegistry.RegisterError("Шаблон не содержит печатных форм", "В шаблоне не найден ни один XAML-метаописатель для печати", "", "", PrintableExportErrorType.NoPrintableForms);
+                errorRegistry.RegisterError("Шаблон не содержит печатных форм", "В шаблоне не найден ни один XAML-метаописатель для печати", "", "", PrintableExportErrorType.WpfPagesNotFound);
             }
             else {
                 foreach (var xamlName in this._xamlMetaInfos.Keys) {

@@ -30,6 +30,9 @@ using VulgarFraction = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControl
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 {
+	// Inside the namespace, so it wins over the RalleTro.WELTERIX.DocEngine.QrCode namespace.
+	using QrCode = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls.QrCode;
+
 	/// <summary>
 	/// Maps WPF source types to converters. Lookup tries the exact type first, then its base types,
 	/// so the most derived registered type wins regardless of entry order.

@@ -4,6 +4,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2 {
     using System.Windows.Controls;
 
     using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
+    using Grid = System.Windows.Controls.Grid;
+    using TextBox = System.Windows.Controls.TextBox;
 
     public static class TransformationHelper {
 
@@ -59,7 +61,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2 {
             }
         }
 
-        public static System.Drawing.Color GetColor(System.Windows.Media.Brush brush) {
+        public static System.Drawing.Color GetColor(this System.Windows.Media.Brush brush) {
             return System.Drawing.Color.Black;
         }
 
@@ -148,7 +150,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2 {
 			return DoubleToFloat(xamlFontSize);
         }
 
-        public static float GetRotationDegree(System.Windows.Media.Transform renderTransform) {
+        public static float GetRotationDegree(this System.Windows.Media.Transform renderTransform) {
             if (renderTransform == null) {
                 return 0.0f;
             }

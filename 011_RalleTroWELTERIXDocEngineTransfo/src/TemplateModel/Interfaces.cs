@@ -79,72 +79,26 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.TemplateModel
         int Column { get; }
     }
 
-    public interface IExFixedTextBox : IExDocEnginePrintableWpfControl, IExControl, IExFrameworkElement, IExUIElement, IExDependencyObject,
-        IDocEnginePrintableControl, IFlexibleLocationInfo, IPrintableGeometryInfo, IDocEngineUIElement, IPrintableBindingInfo, IFixedWpfControlInfo
-    {
-        /// <summary>
-        /// The box is a grid of RowCount by ColumnCount cells.
-        /// </summary>
-        int RowCount { get; }
-        int ColumnCount { get; }
-        char DefaultCellCharacter { get; }
-        AlignmentType TextAlignment { get; }
-    }
-
-    public interface IExTextBox : IExDocEnginePrintableWpfControl, IExControl, IExFrameworkElement, IExUIElement, IExDependencyObject,
-        IDocEnginePrintableControl, IFlexibleLocationInfo, IPrintableGeometryInfo, IDocEngineUIElement, IPrintableBindingInfo, IPrintableNsiBindingInfo
-    {
-        HorizontalAlignment HorizontalTextAlignment { get; }
-        VerticalAlignment VerticalTextAlignment { get; }
-        bool ScaleText { get; }
-    }
-
-    public interface IExLabeledTextBox : IExTextBox, IExDocEnginePrintableWpfControl, IExControl, IExFrameworkElement, IExUIElement, IExDependencyObject,
-        IDocEnginePrintableControl, IFlexibleLocationInfo, IPrintableGeometryInfo, IDocEngineUIElement, IPrintableBindingInfo, IPrintableNsiBindingInfo
-    {
-        /// <summary>
-        /// ScaleTextValue is separate from the ScaleText inherited from IExTextBox.
-        /// </summary>
-        double PrintableLabelWidth { get; }
-        int RowCount { get; }
-        string LabelText { get; }
-        bool ScaleTextValue { get; }
-    }
-
-    public interface IExRectangle : IExDocEnginePrintableWpfControl, IExControl, IExFrameworkElement, IExUIElement, IExDependencyObject,
+    public interface IExDocEnginePrintableWpfControl : IExControl, IExFrameworkElement, IExUIElement, IExDependencyObject,
         IDocEnginePrintableControl, IFlexibleLocationInfo, IPrintableGeometryInfo, IDocEngineUIElement
     {
-        /// <summary>
-        /// Tells whether the rectangle is filled.
-        /// </summary>
-        bool Filled { get; }
     }
 
-    /// <summary>
-    /// The text comes from IStaticValueProvider rather than from a binding.
-    /// </summary>
-    public interface IExStaticText : IExDocEnginePrintableWpfControl, IExControl, IExFrameworkElement, IExUIElement, IExDependencyObject,
-        IDocEnginePrintableControl, IFlexibleLocationInfo, IPrintableGeometryInfo, IDocEngineUIElement, IStaticValueProvider
+    public interface IExCanvas : IExPanel, IExFrameworkElement, IExUIElement, IExDependencyObject
     {
-        HorizontalAlignment HorizontalTextAlignment { get; }
-        VerticalAlignment VerticalTextAlignment { get; }
     }
 
-    /// <summary>
-    /// Extends IExTextBox, so the fraction keeps the text box's binding. Left and right are counted
-    /// in columns, and the middle text has its own location and width.
-    /// </summary>
-    public interface IExVulgarFraction : IExTextBox, IExDocEnginePrintableWpfControl, IExControl, IExFrameworkElement, IExUIElement, IExDependencyObject,
-        IDocEnginePrintableControl, IFlexibleLocationInfo, IPrintableGeometryInfo, IDocEngineUIElement, IPrintableBindingInfo, IPrintableNsiBindingInfo, IFixedWpfControlInfo
+    public interface IExContainer : IExDocEngineWpfContainer, IPrintableBindingInfo, IPrintableCompoundControl, IFlexibleLocationInfo
     {
-        int LeftColumnCount { get; }
-        AlignmentType LeftTextAlignment { get; }
-        char EmptyFillerSymbol { get; }
-        double PrintableMiddleWidth { get; }
-        Point PrintableMiddleLocation { get; }
-        string MiddleText { get; }
-        int RightColumnCount { get; }
-        AlignmentType RightTextAlignment { get; }
-        Point PrintableRightLocation { get; }
     }
+
+    public interface IExBinaryImage : IExDocEnginePrintableWpfControl, IStaticValueProvider
+    {
+    }
+
+    public interface IExBarCode : IExDocEnginePrintableWpfControl, IStaticValueProvider
+    {
+    }
+
+    public interface IExDynamicColumn : IDynamicColumn { }
 }

@@ -11,6 +11,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
         public static readonly DependencyProperty ValueProperty =
             DependencyProperty.Register("Value", typeof(string), typeof(BarCode), null);
 
+        public static readonly DependencyProperty BoundToProperty =
+            DependencyProperty.Register("BoundTo", typeof(string), typeof(BarCode), null);
+
 
         static BarCode()
         {
@@ -41,6 +44,12 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
             {
                 SetValue(ValueProperty, value);
             }
+        }
+
+        public string BoundTo
+        {
+            get { return (string)GetValue(BoundToProperty); }
+            set { SetValue(BoundToProperty, value); }
         }
     }
 }

@@ -17,6 +17,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
         public static readonly DependencyProperty RepeatProperty =
             DependencyProperty.Register("Repeat", typeof(bool), typeof(DocEngineWpfContainer), null);
 
+        public static readonly DependencyProperty ConditionProperty =
+            DependencyProperty.Register("Condition", typeof(string), typeof(DocEngineWpfContainer), null);
+
 
         public static readonly DependencyProperty XSizeProperty =
             DependencyProperty.Register("XSize", typeof(Nullable<Size>), typeof(DocEngineWpfContainer), new PropertyMetadata(XSizePropertyCanged));
@@ -98,6 +101,21 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
         }
 
         #endregion
+        #region Condition
+
+        public string Condition
+        {
+            get
+            {
+                return (string)GetValue(ConditionProperty);
+            }
+            set
+            {
+                SetValue(ConditionProperty, value);
+            }
+        }
+
+        #endregion
         #region Xsize
 
         [TypeConverter(typeof(PrintableSizeConverter))]
@@ -174,7 +192,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
             #region XLocation
             if (XLocation != null)
             {
-                if (Orientation == WpfControls.Orientation.Normal)
+                if (Orientation == WpfControls.Orientation.Horizontal)
                 {
                     Margin = new Thickness(XLocation.Value.X, XLocation.Value.Y, 0, 0);
 

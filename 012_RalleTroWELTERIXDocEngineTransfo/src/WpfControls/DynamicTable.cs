@@ -882,5 +882,59 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls {
                 return LengthUnitHelper.WpfPixelsToPdfPixels(CommonBorderWidth);
             }
         }
+
+        public static readonly DependencyProperty AdditionalTablesToRightProperty =
+            DependencyProperty.Register("AdditionalTablesToRight", typeof(int), typeof(DynamicTable), null);
+
+        public static readonly DependencyProperty AdditionalTablesToRightIndentProperty =
+            DependencyProperty.Register("AdditionalTablesToRightIndent", typeof(Size), typeof(DynamicTable), null);
+
+        /// <summary>
+        /// Gets or sets how many copies of the table are placed to its right.
+        /// </summary>
+        public int AdditionalTablesToRight {
+            get {
+                return (int)GetValue(AdditionalTablesToRightProperty);
+            }
+
+            set {
+                SetValue(AdditionalTablesToRightProperty, value);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the indent between the table and each copy to its right.
+        /// </summary>
+        /// <remarks>WPF pixels.</remarks>
+        [TypeConverter(typeof(PrintableSizeConverter))]
+        public Size AdditionalTablesToRightIndent {
+            get {
+                return (Size)GetValue(AdditionalTablesToRightIndentProperty);
+            }
+
+            set {
+                SetValue(AdditionalTablesToRightIndentProperty, value);
+            }
+        }
+
+        /// <summary>
+        /// Gets AdditionalTablesToRightIndent in pdf pixel.
+        /// </summary>
+        public Size PrintableAdditionalTablesToRightIndent {
+            get {
+                return LengthUnitHelper.WpfPixelsToPdfPixels(AdditionalTablesToRightIndent);
+            }
+        }
+
+        private readonly DynamicTableMinRowCountCollection _minRowCount = new DynamicTableMinRowCountCollection();
+
+        /// <summary>
+        /// Gets the minimum dynamic row counts by nesting level.
+        /// </summary>
+        public DynamicTableMinRowCountCollection MinRowCount {
+            get {
+                return _minRowCount;
+            }
+        }
     }
 }

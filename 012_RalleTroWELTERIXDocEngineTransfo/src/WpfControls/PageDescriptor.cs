@@ -61,5 +61,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
             get;
             set;
         }
+
+        public bool SectionIsDynamicNumeration
+        {
+            get;
+            set;
+        }
     }
 }

@@ -38,7 +38,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1.XamlToTemplateCo
       target.ShowBorder = source.ShowBorder;
       target.ColumnWidthChange = source.ColumnWidthChange;
       target.RowHeightChange = source.RowHeightChange;
-      target.FontSizeChangeMode = source.FontSizeChangeMode;
+      target.FontSizeChangeMode = (TemplateAbstraction.FontSizeChangeMode)source.FontSizeChangeMode;
       target.HeaderFontSizeChange = source.HeaderFontSizeChange;
       target.FooterFontSizeChange = source.FooterFontSizeChange;
       target.MinimumDynamicRowCount = source.MinimumDynamicRowCount;

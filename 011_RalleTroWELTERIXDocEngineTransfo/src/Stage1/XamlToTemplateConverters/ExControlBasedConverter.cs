@@ -18,14 +18,14 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1.XamlToTemplateCo
     protected override void FillProperties(TSource source, TTarget target, IXamlToTemplateElementConverterFactory converterFactory)
     {
       base.FillProperties(source, target, converterFactory);
-      target.BorderBrushColor = source.BorderBrush.GetColor();
+      target.BorderBrushColor = source.BorderBrush.GetColor().ToArgb();
       target.BorderThickness = source.BorderThickness;
       // Only the family name string is kept, not the FontFamily object.
       target.FontFamily = source.FontFamily.Source;
       target.FontSize = source.FontSize;
       target.FontStyle = source.FontStyle;
       target.FontWeight = source.FontWeight;
-      target.ForegroundColor = source.Foreground.GetColor();
+      target.ForegroundColor = source.Foreground.GetColor().ToArgb();
       // The rotation is reduced to a single angle taken from the RenderTransform.
       target.RotationDegree = source.RenderTransform.GetRotationDegree();
     }

@@ -27,7 +27,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1.XamlToTemplateCo
       target.ColumnCount = source.ColumnCount;
       // This character is copied as is for cells that hold no bound text.
       target.DefaultCellCharacter = source.DefaultCellCharacter;
-      target.TextAlignment = source.TextAlignment;
+      target.TextAlignment = (TemplateAbstraction.AlignmentType)source.TextAlignment;
       target.PrintableCellSize = source.PrintableCellSize;
       target.PrintableVerticalCellGap = source.PrintableVerticalCellGap;
       target.PrintableHorizontalCellGap = source.PrintableHorizontalCellGap;

@@ -22,7 +22,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1.XamlToTemplateCo
       target.PrintableLabelWidth = source.PrintableLabelWidth;
       target.RowCount = source.RowCount;
       target.LabelText = source.LabelText;
-      target.ScaleTextValue = source.ScaleTextValue;
+      target.ScaleTextValue = source.ScaleText;
     }
 
     #endregion

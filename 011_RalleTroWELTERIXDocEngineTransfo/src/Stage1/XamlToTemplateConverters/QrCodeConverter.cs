@@ -6,6 +6,9 @@ using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1.XamlToTemplateConverters
 {
+  // Inside the namespace, so it wins over the RalleTro.WELTERIX.DocEngine.QrCode namespace.
+  using QrCode = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls.QrCode;
+
   /// <summary>
   /// A QR code carries only its data binding on top of the printable control properties.
   /// </summary>

@@ -19,7 +19,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1.XamlToTemplateCo
             target.ShowBorder = source.ShowBorder;
             target.ColumnWidthChange = source.ColumnWidthChange;
             target.RowHeightChange = source.RowHeightChange;
-            target.FontSizeChangeMode = source.FontSizeChangeMode;
+            target.FontSizeChangeMode = (TemplateAbstraction.FontSizeChangeMode)source.FontSizeChangeMode;
             target.PrintableCommonBorderWidth = source.PrintableCommonBorderWidth;
             // PrintableColumns may be null, and the target's columns are then left unset. Cells
             // and PrintableRows have no such check, and Select throws when either is null.

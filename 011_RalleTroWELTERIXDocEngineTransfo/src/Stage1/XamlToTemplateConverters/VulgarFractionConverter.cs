@@ -32,13 +32,13 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1.XamlToTemplateCo
             // has its own location and width. The printable sizes, gaps and positions are copied
             // as they are, with no unit conversion.
             target.LeftColumnCount = source.LeftColumnCount;
-            target.LeftTextAlignment = source.LeftTextAlignment;
+            target.LeftTextAlignment = (TemplateAbstraction.AlignmentType)source.LeftTextAlignment;
             target.EmptyFillerSymbol = source.EmptyFillerSymbol;
             target.PrintableMiddleWidth = source.PrintableMiddleWidth;
             target.PrintableMiddleLocation = source.PrintableMiddleLocation;
             target.MiddleText = source.MiddleText;
             target.RightColumnCount = source.RightColumnCount;
-            target.RightTextAlignment = source.RightTextAlignment;
+            target.RightTextAlignment = (TemplateAbstraction.AlignmentType)source.RightTextAlignment;
             target.PrintableRightLocation = source.PrintableRightLocation;
             target.PrintableCellSize = source.PrintableCellSize;
             target.PrintableVerticalCellGap = source.PrintableVerticalCellGap;
