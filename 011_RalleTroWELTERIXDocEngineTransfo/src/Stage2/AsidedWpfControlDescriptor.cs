@@ -1,13 +1,9 @@
 using System.Collections.Generic;
-using RalleTro.WELTERIX.DocEngine.DataSweep;
-using RalleTro.WELTERIX.DocEngine.Designer.DocumentDocML;
-using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Logging;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
-using RalleTro.WELTERIX.DocEngine.Transformation.ServiceClasses;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using RalleTro.WELTERIX.DocEngine;
-using RalleTro.WELTERIX.DocEngine.Interaction;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicTable;

@@ -4,12 +4,8 @@ using System.Windows.Controls;
 using RalleTro.WELTERIX.DocEngine.ExLang;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1;
-using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.Binding;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation;
-using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.FreeControlExclusion;
-using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.Layout;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls;
-using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PostProcessing;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 

@@ -12,10 +12,14 @@ using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicTable;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls;
-using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls.PdfTableCreation;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 using Control = System.Windows.Controls.Control;
+using BarCode = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls.BarCode;
+using FixedTextBox = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls.FixedTextBox;
+using Line = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls.Line;
+using Rectangle = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls.Rectangle;
+using TextBox = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls.TextBox;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
 {
@@ -321,7 +325,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             {
                 if (pageDescriptor.Orientation != null)
                 {
-                    CurrentPage.Orientation = pageDescriptor.Orientation == System.Windows.Controls.Orientation.Vertical
+                    CurrentPage.Orientation = pageDescriptor.Orientation == Orientation.Vertical
                                                   ? PageOrientation.Portrait
                                                   : PageOrientation.Landscape;
                 }
@@ -353,17 +357,17 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
 
                     break;
                 case StandardPageBorderKind.OneBorderFourAdditionalHoles:
-                    pageBorderRectangles = PdfPageBorderCreator.CreateFourFilledRectangles();
+                    pageBorderRectangles.AddRange(PdfPageBorderCreator.CreateFourFilledRectangles());
                     pageBorderRectangles.AddRange(PdfPageBorderCreator.CreateStandartPageBorder());
 
                     break;
                 case StandardPageBorderKind.OneBorderFourAdditionalHolesHorizontal:
-                    pageBorderRectangles = PdfPageBorderCreator.CreateFourFilledRectanglesHorizontal();
+                    pageBorderRectangles.AddRange(PdfPageBorderCreator.CreateFourFilledRectanglesHorizontal());
                     pageBorderRectangles.AddRange(PdfPageBorderCreator.CreateStandartPageBorder());
 
                     break;
                 case StandardPageBorderKind.DualBorderFourAdditionalHoles:
-                    pageBorderRectangles = PdfPageBorderCreator.CreateFourFilledRectangles();
+                    pageBorderRectangles.AddRange(PdfPageBorderCreator.CreateFourFilledRectangles());
                     pageBorderRectangles.AddRange(PdfPageBorderCreator.CreateStandartPageDualBorder());
 
                     break;

@@ -7,7 +7,6 @@ using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions;
 using RalleTro.WELTERIX.DocEngine.ExLang;
-using RalleTro.WELTERIX.DocEngine.ExLang.Services;
 
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2

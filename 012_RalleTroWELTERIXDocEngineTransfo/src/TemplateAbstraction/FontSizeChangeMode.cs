@@ -7,5 +7,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.TemplateAbstraction
     /// </summary>
     None,
     InAllCells,
+    PerContainer,
+    DynamicFitWithTheSameTableSizes,
   }
 }

@@ -13,6 +13,16 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
         /// <summary>
         /// Изменение размера шрифта во всех ячейках
         /// </summary>
-        InAllCells
+        InAllCells,
+
+        /// <summary>
+        /// Уменьшение шрифта таблицы, пока столбцы не вместят текст по ширине
+        /// </summary>
+        PerContainer,
+
+        /// <summary>
+        /// Уменьшение шрифта таблицы, пока строки не уместятся по высоте, при неизменных размерах таблицы
+        /// </summary>
+        DynamicFitWithTheSameTableSizes
     }
 }

@@ -6,9 +6,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
     public enum Orientation
     {
         /// <summary>
-        /// The values are not sequential. Casting to int gives 0 or -90, not an index.
+        /// The values are not sequential. Casting to int gives 0, -90 or 90, not an index.
         /// </summary>
         Horizontal = 0,
-        Vertical = -90
+        Vertical = -90,
+        VerticalReverce = 90
     }
 }

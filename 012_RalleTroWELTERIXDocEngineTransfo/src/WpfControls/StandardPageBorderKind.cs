@@ -28,6 +28,12 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
         /// <summary>
         /// Создание элемента <c>StandardBorder</c> до конца формы с тремя закрашенными прямоугольниками и двойными линиями. (добавление пяти <c>BorderPart</c>)
         /// </summary>
-        FourFilledRectanglesWithDualBorder
+        FourFilledRectanglesWithDualBorder,
+
+        // The names stage 2 reads the same four kinds by.
+        FourFilledRectanglesVertical = FourFilledRectangles,
+        OneBorderFourAdditionalHoles = FourFilledRectanglesWithBorder,
+        OneBorderFourAdditionalHolesHorizontal = FourFilledRectanglesWithBorderHorizontal,
+        DualBorderFourAdditionalHoles = FourFilledRectanglesWithDualBorder
     }
 }

@@ -2,6 +2,7 @@ using System.Windows;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
+using Line = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls.Line;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 {

@@ -3,6 +3,7 @@ using System.Windows;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
+using Rectangle = RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls.Rectangle;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 {

@@ -6,11 +6,8 @@ using System.Windows.Documents;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
 using RalleTro.WELTERIX.DocEngine;
-using RalleTro.WELTERIX.DocEngine.Transformation.PDF.DocumentStructure;
-using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Helpers;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation;
-using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls.Images;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 

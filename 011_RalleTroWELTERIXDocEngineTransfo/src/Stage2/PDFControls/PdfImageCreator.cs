@@ -3,6 +3,7 @@ using RalleTro.WELTERIX.DocEngine.Transformation.PDF.TemplateModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation;
+using IPrintableGeometryInfo = RalleTro.WELTERIX.DocEngine.Transformation.PDF.TemplateAbstraction.IPrintableGeometryInfo;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 {

@@ -6,6 +6,9 @@ using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 {
+    // Inside the namespace, so it wins over the RalleTro.WELTERIX.DocEngine.QrCode namespace.
+    using QrCode = RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel.QrCode;
+
     class PdfQrCodeCreator : IPdfQrCodeCreator
     {
         public IQrCode CreatePrintableElement(Control xamlControl, string qrCodeValue, IElementDynamicLocationData dynamicLocationData)

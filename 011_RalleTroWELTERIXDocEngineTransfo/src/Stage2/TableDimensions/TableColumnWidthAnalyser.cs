@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls;
-using RalleTro.WELTERIX.DocEngine.TransformationResult;
 using RalleTro.WELTERIX.DocEngine;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2;
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
-using RalleTro.WELTERIX.DocEngine.TransformationResult;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls;
 using RalleTro.WELTERIX.DocEngine;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2;

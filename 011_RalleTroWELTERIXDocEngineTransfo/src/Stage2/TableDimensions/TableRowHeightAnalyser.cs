@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using RalleTro.WELTERIX.DocEngine;
-using RalleTro.WELTERIX.DocEngine.Services;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls;
-using RalleTro.WELTERIX.DocEngine.ExLang.Services;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 {

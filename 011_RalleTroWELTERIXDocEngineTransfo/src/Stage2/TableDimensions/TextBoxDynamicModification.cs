@@ -1,6 +1,5 @@
 using System.Windows;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
-using RalleTro.WELTERIX.DocEngine.ExLang.Services;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 {
