@@ -24,5 +24,19 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
             }
             return LengthUnitHelper.StringToWpfPixels(s.Trim());
         }
+
+        /// <summary>
+        /// Two lengths separated by a comma, as Size and Point take them; "form" names them in the
+        /// error message.
+        /// </summary>
+        protected static double[] ReadPair(string s, string form)
+        {
+            var parts = s.Split(',');
+            if (parts.Length != 2)
+            {
+                throw new FormatException(s + ": значение задается как \"" + form + "\".");
+            }
+            return new[] { LengthUnitHelper.StringToWpfPixels(parts[0].Trim()), LengthUnitHelper.StringToWpfPixels(parts[1].Trim()) };
+        }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows;
@@ -8,13 +7,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
     /// <summary>
     /// Reads a XAML point "x,y" into WPF pixels; each length as PrintableLengthConverter reads it.
     /// </summary>
-    public class PrintablePointConverter : TypeConverter
+    public class PrintablePointConverter : PrintableLengthConverter
     {
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-        {
-            return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
-        }
-
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             var s = value as string;
@@ -22,12 +16,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
             {
                 return base.ConvertFrom(context, culture, value);
             }
-            var parts = s.Split(',');
-            if (parts.Length != 2)
-            {
-                throw new FormatException(s + ": точка задается как \"x,y\".");
-            }
-            return new Point(LengthUnitHelper.StringToWpfPixels(parts[0].Trim()), LengthUnitHelper.StringToWpfPixels(parts[1].Trim()));
+            double[] pair = ReadPair(s, "x,y");
+            return new Point(pair[0], pair[1]);
         }
     }
 }
