@@ -219,14 +219,19 @@ namespace RalleTro.WELTERIX.DocEngine.ExLang
 
         private static char PreviousChar(string expression, int index)
         {
-            string before = expression.Substring(0, index).TrimEnd();
-            return before.Length == 0 ? '\0' : before[before.Length - 1];
+            while (--index >= 0 && char.IsWhiteSpace(expression[index]))
+            {
+            }
+            return index < 0 ? '\0' : expression[index];
         }
 
         private static char NextChar(string expression, int index)
         {
-            string after = expression.Substring(index).TrimStart();
-            return after.Length == 0 ? '\0' : after[0];
+            while (index < expression.Length && char.IsWhiteSpace(expression[index]))
+            {
+                index++;
+            }
+            return index < expression.Length ? expression[index] : '\0';
         }
     }
 }
