@@ -21,10 +21,6 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
     /// </summary>
     internal static class TextHelper
     {
-        private const float MinFontSize = 1f;
-
-        private const float FontSizeStep = 0.5f;
-
         /// <summary>
         /// Текст по ячейкам слева направо, строка за строкой; лишний текст отбрасывается, пустые
         /// ячейки в конце заполняются символом-заполнителем.
@@ -55,9 +51,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             if (scaleText && lines.Count > rowCount)
             {
                 float fontSize = font.Size;
-                while (lines.Count > rowCount && fontSize - FontSizeStep >= MinFontSize)
+                while (lines.Count > rowCount && fontSize - TextMeasurer.FontSizeStep >= TextMeasurer.MinFontSize)
                 {
-                    fontSize -= FontSizeStep;
+                    fontSize -= TextMeasurer.FontSizeStep;
                     result.Font = Font.ChangeSize(font, fontSize);
                     lines = TextMeasurer.WrapText(data, result.Font, firstRowWidth, rowWidth);
                 }

@@ -14,9 +14,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
     {
         private static readonly char[] WordSeparators = { ' ', '\t', '\r', '\n' };
 
-        private const float MinFontSize = 1f;
+        internal const float MinFontSize = 1f;
 
-        private const float FontSizeStep = 0.5f;
+        internal const float FontSizeStep = 0.5f;
 
         /// <summary>
         /// Ширина самого длинного слова текста (0 для пустого текста)
