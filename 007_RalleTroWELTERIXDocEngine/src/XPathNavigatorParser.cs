@@ -67,7 +67,7 @@ namespace RalleTro.WELTERIX.DocEngine
 		public override IList<KeyValuePair<DataPath, string>> GetAllValues()
 		{
 			var result = new List<KeyValuePair<DataPath, string>>();
-			ProcessGroup(_navigator,DataPath.EmptyPath,result);
+			ProcessGroup(GetNavigatorByPath(_navigator, DataPath.EmptyPath),DataPath.EmptyPath,result);
 			return result;
 		}
 

@@ -116,6 +116,12 @@ namespace RalleTro.WELTERIX.DocEngine.ExLang
         private static string ToFleeSyntax(string expression, string baseDataRef)
         {
             var result = new StringBuilder();
+            // At the root the base has no components: the path is quoted on its own.
+            DataPath groupPath = GetBasePath(baseDataRef);
+            if (groupPath.PathComponents.Length == 0)
+            {
+                groupPath = DataPath.EmptyPath;
+            }
             int i = 0;
             while (i < expression.Length)
             {
@@ -136,7 +142,7 @@ namespace RalleTro.WELTERIX.DocEngine.ExLang
                 {
                     end = FindBracketEnd(expression, i);
                     result.Append(Regex.Replace(expression.Substring(i, end - i), @"^\[.*\]$",
-                        ExpressionMatchEvaluatorDelegates.ExpressionMatchEvaluator(GetBasePath(baseDataRef)), RegexOptions.Singleline));
+                        ExpressionMatchEvaluatorDelegates.ExpressionMatchEvaluator(groupPath), RegexOptions.Singleline));
                 }
                 else if (c == '@' || char.IsLetter(c) || c == '_')
                 {

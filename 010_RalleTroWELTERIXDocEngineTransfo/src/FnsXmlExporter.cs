@@ -37,7 +37,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
             string metaInfo = MetaInfoProvider.GetDocumentMetaInfo(templateHandle, MetaInfoTypeHandle);
             // A template without export metadata of this type cannot be exported, so loading fails
             // here instead of producing a partial document.
-            if (metaInfo == null)
+            if (string.IsNullOrEmpty(metaInfo))
                 throw new TemplateMetaInfoNotFoundException(templateHandle, MetaInfoTypeHandle, null);
 
             _metaInfo.Initialize(metaInfo);

@@ -64,7 +64,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
                     (templateHandle, MetaInfoTypeHandle);
             }
 
-            if (MetaInfoXml == null)
+            if (string.IsNullOrEmpty(MetaInfoXml))
             {
                 throw new TemplateMetaInfoNotFoundException(templateHandle, MetaInfoTypeHandle, null);
             }

@@ -33,9 +33,10 @@ namespace RalleTro.WELTERIX.DocEngine.Attachments
         public static IEnumerable<Attachment> GetAttachments(this XmlRepresentation representation, string path)
         {
             var serializer = new System.Xml.Serialization.XmlSerializer(typeof (string[]));
-            // Matches by exact path string, so every value stored at that path is returned, one
-            // attachment per value.
-            var pairs = representation.GetAllValues().Where(pair => pair.Key.PathAsString == path);
+            // Matches by the path's components, so the relative and the absolute form find the same
+            // values; every value stored at that path is returned, one attachment per value.
+            var pathComponents = DataPath.Parse(path).PathComponents;
+            var pairs = representation.GetAllValues().Where(pair => pair.Key.PathComponents.SequenceEqual(pathComponents));
             foreach (var strXml in pairs.Select(pair => pair.Value))
             {
                 // Expects the two-item array written by AddAttachment; a value of another shape

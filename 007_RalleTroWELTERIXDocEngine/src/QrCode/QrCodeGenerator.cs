@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using ZXing;
 using ZXing.Common;
+using ZXing.QrCode;
 using ZXing.Rendering;
 
 namespace RalleTro.WELTERIX.DocEngine.QrCode
@@ -22,11 +23,13 @@ namespace RalleTro.WELTERIX.DocEngine.QrCode
             var qrCodeWriter = new BarcodeWriter
             {
                 Format = BarcodeFormat.QR_CODE,
-                Options = new EncodingOptions
+                Options = new QrCodeEncodingOptions
                 {
                     Height = height,
                     Width = width,
-                    Margin = margin
+                    Margin = margin,
+                    // UTF-8, so Cyrillic text survives; the default set is ISO-8859-1.
+                    CharacterSet = "UTF-8"
                 }
             };
 

@@ -1,6 +1,9 @@
+using System.Drawing;
+using System.IO;
 using Jalmevo.WELTERIX.DocEngine.Interaction.ProcessProgress;
 using RalleTro.WELTERIX.DocEngine.QrCode;
 using Xunit;
+using ZXing;
 
 namespace WELTERIX.DocEngine.Tests.Core
 {
@@ -11,7 +14,10 @@ namespace WELTERIX.DocEngine.Tests.Core
         {
             byte[] png = QrCodeGenerator.Create("ST00012|Name=ООО Тест");
 
-            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, new[] { png[0], png[1], png[2], png[3] });
+            using (var bitmap = new Bitmap(new MemoryStream(png)))
+            {
+                Assert.Equal("ST00012|Name=ООО Тест", new BarcodeReader().Decode(bitmap).Text);
+            }
             Assert.Null(QrCodeGenerator.Create(""));
         }
 

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Xml.XPath;
 using RalleTro.WELTERIX.DocEngine;
 using RalleTro.WELTERIX.DocEngine.Attachments;
 using RalleTro.WELTERIX.DocEngine.TemplateProperties.MetaInfo;
@@ -60,12 +62,16 @@ namespace WELTERIX.DocEngine.Tests.Core
         public void AttachmentIsAddedAndReadBack()
         {
             var representation = XmlRepresentation.CreateEmptyEditable("h");
-            representation.AddAttachment(new Attachment { FileName = "a.txt", Data = new byte[] { 1, 2, 3 } }, "/Вложения/Файл");
+            representation.AddAttachment(new Attachment { FileName = "a.txt", Data = new byte[] { 1, 2, 3 } }, "Вложения/Файл");
+            var navigator = new XPathDocument(new StringReader(representation.ToString())).CreateNavigator();
+            var copy = XmlRepresentation.CreateEditable(XmlRepresentation.Create("h", navigator));
 
-            var attachment = representation.GetAttachments("/Вложения/Файл").Single();
+            var attachment = representation.GetAttachments("Вложения/Файл").Single();
 
             Assert.Equal("a.txt", attachment.FileName);
             Assert.Equal(new byte[] { 1, 2, 3 }, attachment.Data);
+            Assert.Equal("a.txt", copy.GetAttachments("/Вложения/Файл").Single().FileName);
+            Assert.Single(XmlRepresentation.Create("h", navigator).GetAttachments("/Вложения/Файл"));
         }
     }
 }

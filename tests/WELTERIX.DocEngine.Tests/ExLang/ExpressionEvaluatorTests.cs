@@ -40,6 +40,8 @@ namespace WELTERIX.DocEngine.Tests.ExLang
 
             Assert.Equal("да", context.EvaluateExpressions(Source, expression, DataPath.Parse("/Док")));
             Assert.Equal("нет", context.EvaluateExpressions(Source, expression, DataPath.RootPath));
+            Assert.Equal("Орг/КПП", context.EvaluateExpressions(Source, "${{ [Орг/КПП] }}", DataPath.RootPath));
+            Assert.Equal("/Док/Орг/КПП", context.EvaluateExpressions(Source, "${{ [Орг/КПП] }}", DataPath.Parse("/Док")));
             Assert.Equal("true", context.EvaluateExpressions(Source, "${{Если(ПутьСуществует(\"/Док/Поле\"),'true','false')}}"));
         }
 

@@ -64,6 +64,17 @@ namespace WELTERIX.DocEngine.Tests.FnsXml
         }
 
         [Fact]
+        public void TemplateWithoutExportMetaInfoFails()
+        {
+            TemplateStore.Write("9900502_1.00.zip", new Dictionary<string, string> { { "fnsxml-import", "<x/>" } });
+            string fileName;
+            Encoding encoding;
+
+            Assert.Throws<TemplateMetaInfoNotFoundException>(() => new FnsXmlExporter().Export(
+                XmlRepresentation.Create("9900502_1.00.zip", "<document/>"), new MemoryStream(), out fileName, out encoding));
+        }
+
+        [Fact]
         public void StatusTipsAreWrittenToRepresentation()
         {
             var target = XmlRepresentation.CreateEmptyEditable("h");

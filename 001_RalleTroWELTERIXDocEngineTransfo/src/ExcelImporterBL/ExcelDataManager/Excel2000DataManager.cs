@@ -1,5 +1,7 @@
 using Microsoft.Office.Interop.Excel;
 using System;
+using System.Configuration;
+using System.IO;
 using System.Reflection;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.ExcelDataManager
@@ -23,6 +25,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         /// Листы из файла excel
         /// </summary>
         private object _workSheets;
+        /// <summary>
+        /// Путь к открытому файлу
+        /// </summary>
+        private readonly string _pathToExcelFile;
 
 
         /// <summary>
@@ -43,6 +49,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
                 _excelApp = Activator.CreateInstance(typeForExcel);
             }
 
+            _pathToExcelFile = PathToExcelFile;
             //открытие файла
             object _excelBooks = _excelApp.GetType().InvokeMember("Workbooks", BindingFlags.GetProperty, null, _excelApp, null);
             Workbooks _ExcelBooks = (Workbooks)_excelBooks;
@@ -269,12 +276,18 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         }
 
         /// <summary>
-        /// Не используется
+        /// Удалить файл
         /// </summary>
         public void DeleteFile()
         {
-            // Calling this always throws NotImplementedException.
-            throw new NotImplementedException();
+            // As ExcelReaderBase.DeleteFile: the file is deleted only when the setting parses as
+            // true, after the workbook is closed (Close ignores a workbook closed before).
+            bool delete;
+            if (bool.TryParse(ConfigurationManager.AppSettings["WELTERIX.Import.Excel.DeleteSourceFile"], out delete) && delete)
+            {
+                Close();
+                File.Delete(_pathToExcelFile);
+            }
         }
     }
 }

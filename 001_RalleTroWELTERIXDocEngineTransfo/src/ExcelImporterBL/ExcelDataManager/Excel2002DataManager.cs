@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
 
@@ -19,6 +21,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
        /// </summary>
         private readonly Workbook _excelBook;
 
+        /// <summary>
+        /// Путь к открытому файлу; у новой книги его нет.
+        /// </summary>
+        private readonly string _pathToExcelFile;
+
 
        /// <summary>
        /// Конструктор сервиса. Выполняет инициализацию открытие файла для редактирования.
@@ -35,6 +42,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
                 _excelApp = (Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                 //если без параметров - падает, если попадается excel 2000
             }
+            _pathToExcelFile = pathToExcelFile;
             //открытие файла
             _excelBook = _excelApp.Workbooks.Open(pathToExcelFile,
                 0, false, 5, "", "", true, XlPlatform.xlWindows, "", true, true, Type.Missing,
@@ -224,11 +232,25 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         }
 
         /// <summary>
-        /// Не реализовано
+        /// Удалить файл
         /// </summary>
         public void DeleteFile()
         {
-            throw new NotImplementedException();
+            // As ExcelReaderBase.DeleteFile: the file is deleted only when the setting parses as
+            // true, after the workbook is closed; a workbook closed before throws on Close.
+            bool delete;
+            if (_pathToExcelFile != null
+                && bool.TryParse(ConfigurationManager.AppSettings["WELTERIX.Import.Excel.DeleteSourceFile"], out delete) && delete)
+            {
+                try
+                {
+                    _excelBook.Close(false, Type.Missing, Type.Missing);
+                }
+                catch (COMException)
+                {
+                }
+                File.Delete(_pathToExcelFile);
+            }
         }
     }
 }

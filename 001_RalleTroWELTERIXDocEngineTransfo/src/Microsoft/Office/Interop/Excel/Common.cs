@@ -13,6 +13,7 @@ namespace Microsoft.Office.Interop.Excel
     [ComImport()]
     [TypeIdentifier()]
     [Guid("000208D8-0000-0000-C000-000000000046")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _Worksheet
     {
         [DispId(304)]
@@ -37,6 +38,7 @@ namespace Microsoft.Office.Interop.Excel
     [TypeIdentifier()]
     [DefaultMember("_Default")]
     [Guid("000208DB-0000-0000-C000-000000000046")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Workbooks : IEnumerable
     {
         [LCIDConversion(1)]
@@ -84,6 +86,7 @@ namespace Microsoft.Office.Interop.Excel
     [ComImport()]
     [Guid("000208D7-0000-0000-C000-000000000046")]
     [TypeIdentifier()]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Sheets : IEnumerable
     {
         [DispId(551)]
@@ -100,6 +103,7 @@ namespace Microsoft.Office.Interop.Excel
     [ComImport()]
     [Guid("000208DA-0000-0000-C000-000000000046")]
     [TypeIdentifier()]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _Workbook
     {
         [DispId(277)]
