@@ -2,7 +2,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel
 {
     /// <summary>
     /// Printable QR-code element; carries the position and size of an image plus the text to
-    /// encode.
+    /// encode, and makes its image from that text.
     /// </summary>
     internal class QrCode: Image, IQrCode
     {
@@ -10,6 +10,17 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel
         {
             get;
             set;
+        }
+
+        System.Drawing.Image IImage.Image
+        {
+            // As BinaryImage, every access makes a new Image from Value: the QR code as PNG, none
+            // for an empty value.
+            get
+            {
+                byte[] png = global::RalleTro.WELTERIX.DocEngine.QrCode.QrCodeGenerator.Create(Value);
+                return png == null ? null : System.Drawing.Image.FromStream(new System.IO.MemoryStream(png));
+            }
         }
     }
 }

@@ -77,6 +77,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
 
         private IPdfBarCodeCreator PdfBarCodeCreator { get; set; }
 
+        private IPdfQrCodeCreator PdfQrCodeCreator { get; set; }
+
         private PdfFixedDataCreator PdfFixedDataCreator { get; set; }
 
         private IPdfFixedTextCreator PdfFixedTextCreator { get; set; }
@@ -123,6 +125,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             PdfColAndRowSpanInfoCreator = new ColAndRowSpanInfoCreator();
 
             PdfBarCodeCreator = new PdfBarCodeCreatorWithPooling(new PdfBarCodeCreator(PdfFontCreator));
+            PdfQrCodeCreator = new PdfQrCodeCreator();
             PdfFixedTextCreator = new PdfFixedTextCreatorWithPooling(PdfFontCreator);
             PdfFixedDataCreator = new PdfFixedDataCreator(PdfFontCreator, PdfFixedTextCreator);
             PdfLineCreator = new PdfLineCreatorWithPooling(new PdfLineCreator());
@@ -580,6 +583,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             else if (element is BarCode)
             {
                 parentPrintableElements.Add(PdfBarCodeCreator.CreatePrintableElement(element, data, dynamicLocationData));
+            }
+            else if (element is WpfControls.QrCode && !string.IsNullOrEmpty(data))
+            {
+                // An empty value makes no QR image, so nothing is drawn for it.
+                parentPrintableElements.Add(PdfQrCodeCreator.CreatePrintableElement(element, data, dynamicLocationData));
             }
             else if (element is Date)
             {

@@ -79,6 +79,20 @@ namespace WELTERIX.DocEngine.Tests.Pdf
             Assert.Contains(Streams(reader), s => PdfName.Image.Equals(s.Get(PdfName.Subtype)));
         }
 
+        [Fact]
+        public void QrCodeIsDrawnFromItsValue()
+        {
+            var qrCode = new QrCode { Value = "ST00012|Name=ООО Ромашка", Left = 20, Top = 100, Width = 80, Height = 80 };
+            var page = new Page();
+            page.Elements.Add(qrCode);
+
+            var target = new MemoryStream();
+            new PrintableDocumentBuilder().BuildPages(target, DocumentPreferences.DefaultPreferences, new[] { page }, null);
+
+            Assert.Contains(Streams(new PdfReader(target.ToArray())), s => PdfName.Image.Equals(s.Get(PdfName.Subtype)));
+            Assert.Equal(qrCode.Value, new ZXing.BarcodeReader().Decode((Bitmap)((IImage)qrCode).Image).Text);
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
