@@ -1,6 +1,5 @@
 using Microsoft.Office.Interop.Excel;
 using System;
-using System.Configuration;
 using System.IO;
 using System.Reflection;
 
@@ -282,8 +281,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         {
             // As ExcelReaderBase.DeleteFile: the file is deleted only when the setting parses as
             // true, after the workbook is closed (Close ignores a workbook closed before).
-            bool delete;
-            if (bool.TryParse(ConfigurationManager.AppSettings["WELTERIX.Import.Excel.DeleteSourceFile"], out delete) && delete)
+            if (ExcelReaderBase.ShouldDeleteSourceFile())
             {
                 Close();
                 File.Delete(_pathToExcelFile);

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
@@ -238,9 +237,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         {
             // As ExcelReaderBase.DeleteFile: the file is deleted only when the setting parses as
             // true, after the workbook is closed; a workbook closed before throws on Close.
-            bool delete;
-            if (_pathToExcelFile != null
-                && bool.TryParse(ConfigurationManager.AppSettings["WELTERIX.Import.Excel.DeleteSourceFile"], out delete) && delete)
+            if (_pathToExcelFile != null && ExcelReaderBase.ShouldDeleteSourceFile())
             {
                 try
                 {

@@ -93,6 +93,19 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         /// </summary>
         public void DeleteFile()
         {
+            if (ShouldDeleteSourceFile())
+            {
+                // Each reader decides what Delete removes; this method only applies the
+                // configuration rule.
+                Delete();
+            }
+        }
+
+        /// <summary>
+        /// Правило удаления файла; его применяют и читатели MS Excel
+        /// </summary>
+        internal static bool ShouldDeleteSourceFile()
+        {
             // The file is deleted only when the setting parses as true; if it is missing, empty or
             // unparsable, the file is kept. The parse ignores case, so "True" and "true" both
             // work.
@@ -100,15 +113,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
             bool delete;
             // TryParse is used so that a bad value in the config keeps the file rather than
             // throwing.
-            if (bool.TryParse(setting, out delete))
-            {
-                if (delete)
-                {
-                    // Each reader decides what Delete removes; this method only applies the
-                    // configuration rule.
-                    Delete();
-                }
-            }
+            return bool.TryParse(setting, out delete) && delete;
         }
     }
 }
