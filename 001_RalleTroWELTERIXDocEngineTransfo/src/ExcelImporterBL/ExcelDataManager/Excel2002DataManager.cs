@@ -203,7 +203,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         /// <param name="sheet">Лист</param>
         public void CopySheet(object sheet)
         {
-            _excelBook.Sheets.Copy(Type.Missing, sheet);
+            ((Worksheet)sheet).Copy(Type.Missing, _excelBook.Sheets[_excelBook.Sheets.Count]);
         }
 
         /// <summary>

@@ -19,6 +19,9 @@ namespace Microsoft.Office.Interop.Excel
         [DispId(304)]
         [LCIDConversion(0)]
         void Activate();
+        [DispId(551)]
+        [LCIDConversion(2)]
+        void Copy([In][Optional][MarshalAs(UnmanagedType.Struct)] object Before, [In][Optional][MarshalAs(UnmanagedType.Struct)] object After);
         /// <summary>
         /// Each property accessor carries its own dispatch ID. Getters and setters share the ID, as
         /// COM requires for one property.
