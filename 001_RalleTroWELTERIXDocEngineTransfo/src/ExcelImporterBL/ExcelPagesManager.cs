@@ -54,10 +54,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
             // block, so every anchor path flagged this way is read on every sheet once, up front.
             foreach (XmlNode node in importDiscriptor.GetElementsByTagName("AnchorField"))
             {
-                // Here the flag must be exactly "true", while IsPreOperated ignores case. A "True"
-                // anchor is therefore matched as pre-operated but never cached, and the dictionary
-                // lookup in PageMatchesPreOperatedPair fails for it.
-                if (node.Attributes["PreOperated"] != null && node.Attributes["PreOperated"].Value.Equals("true"))
+                // The flag is tested the same way as in IsPreOperated, ignoring case, so every
+                // anchor matched as pre-operated is also cached for PageMatchesPreOperatedPair.
+                if (node.Attributes["PreOperated"] != null && node.Attributes["PreOperated"].Value.Equals("true", StringComparison.OrdinalIgnoreCase))
                 {
                     string path = node.Attributes["AnchorPath"].Value;
                     if (!_preOperatedValues.ContainsKey(path))
