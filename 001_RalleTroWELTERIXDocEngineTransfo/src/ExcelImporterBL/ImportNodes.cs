@@ -229,7 +229,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
 
                     // Запомним старые значения относительных привязок
                     var oldSources = new System.Collections.Generic.List<string>();
-                    foreach (XmlNode source in node.SelectNodes(".//Source"))
+                    foreach (XmlNode source in node.SelectNodes("./*[name() != 'ArrayElements']//Source"))
                     {
                         oldSources.Add(source.Attributes["SourcePath"].Value);
                     }
@@ -289,7 +289,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
 
                     // Возвращаем старые значения относительных привязок
                     int lastPreservedOrder = 0;
-                    foreach (XmlNode source in node.SelectNodes("./*/Source"))
+                    foreach (XmlNode source in node.SelectNodes("./*[name() != 'ArrayElements']//Source"))
                     {
                         source.Attributes["SourcePath"].Value = oldSources[lastPreservedOrder];
                         lastPreservedOrder += 1;
