@@ -14,7 +14,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.Recognizer
         /// <summary>
         /// Поле, в котором кэшируется структура, содержащая данные для определения маски вида
         /// </summary>
-        private static ExcelTemplateIdentification _identificateManager;
+        private ExcelTemplateIdentification _identificateManager;
 
         /// <summary>
         /// Возвращает набор данных для идентификации и нахождения в документах определенного вида
@@ -26,8 +26,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.Recognizer
         /// </summary>
         private ExcelTemplateIdentification IdentificateManager
         {
-            // The cache is static, so the first stream loaded is shared by every subclass
-            // instance. A null stream leaves it null, and the stream is read again on the next
+            // The cache is kept per instance, so each subclass uses its own stream.
+            // A null stream leaves it null, and the stream is read again on the next
             // access.
             get
             {
@@ -53,14 +53,17 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.Recognizer
             int pageCount = excelReader.GetSheetsCount();
             // Sheets are numbered from 1. The outer loop runs over sheets, so the first sheet that
             // matches any document wins, and earlier entries in Document win on the same sheet.
+            ExcelTemplateIdentification manager = IdentificateManager;
+            if (manager == null || manager.Document == null)
+                return;
             for (int i = 1; i < pageCount + 1; i++)
             {
-                foreach (ExcelTemplateIdentificationDocument identification in IdentificateManager.Document)
+                foreach (ExcelTemplateIdentificationDocument identification in manager.Document)
                 {
                     bool isDocMatched = true;
                     // A document matches only if all of its anchors match on the same sheet. A
                     // document with no anchors matches the first sheet whose loop is reached.
-                    foreach (ExcelTemplateIdentificationDocumentAnchorField anchorField in identification.AnchorField)
+                    foreach (ExcelTemplateIdentificationDocumentAnchorField anchorField in identification.AnchorField ?? new ExcelTemplateIdentificationDocumentAnchorField[0])
                     {                      
                         // The sheet is fetched again for every anchor, although it does not change
                         // inside this loop.
