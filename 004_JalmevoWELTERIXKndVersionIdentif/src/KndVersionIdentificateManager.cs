@@ -28,12 +28,13 @@ namespace Jalmevo.WELTERIX.KndVersionIdentification
 				// each build the list.
 				if (_definitions == null)
 				{
-					_definitions = new List<DocumentDefinition>();
+					var definitions = new List<DocumentDefinition>();
 					var nodes = GetIdentificateDescriptor().SelectNodes("./documents/document");
 					foreach (XmlNode node in nodes)
 					{
-						_definitions.Add(DocumentDefinition.BuildDocumentDefinition(node));
+						definitions.Add(DocumentDefinition.BuildDocumentDefinition(node));
 					}
+					_definitions = definitions;
 				}
 				return _definitions;
 			}
@@ -54,7 +55,7 @@ namespace Jalmevo.WELTERIX.KndVersionIdentification
 		protected virtual XmlDocument GetIdentificateDescriptor()
 		{
 			XmlDocument doc = new XmlDocument();
-			using (FileStream fs = new FileStream(ConfigFilePath, FileMode.Open))
+			using (FileStream fs = new FileStream(ConfigFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
 			using (StreamReader reader = new StreamReader(fs))
 			{
 				doc.Load(reader);
