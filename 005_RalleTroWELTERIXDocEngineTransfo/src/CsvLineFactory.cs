@@ -28,9 +28,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt
             if (string.IsNullOrEmpty(lineAsString))
                 return result;
 
-            // Values are split on commas before quotes are stripped, so a quoted value containing
-            // a comma is cut into pieces.
-            foreach(var l in lineAsString.Split(DelimiterInsideGroup)){
+            // Values are split on commas outside double quotes, so a quoted value may contain
+            // a comma.
+            foreach(var l in SplitOutsideQuotes(lineAsString)){
                 FnsTxtLine line;
                 if (TryParse(l, out line)){
                     result.Add(line);
@@ -55,6 +55,25 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt
             // leaves any spaces around the key in place.
             result = new FnsTxtValueLine(key, value.Trim(ValueBorder));
             return true;
+        }
+
+        private static List<string> SplitOutsideQuotes(string lineAsString)
+        {
+            var parts = new List<string>();
+            bool inQuotes = false;
+            int start = 0;
+            for (int i = 0; i < lineAsString.Length; i++)
+            {
+                if (lineAsString[i] == ValueBorder)
+                    inQuotes = !inQuotes;
+                else if (lineAsString[i] == DelimiterInsideGroup && !inQuotes)
+                {
+                    parts.Add(lineAsString.Substring(start, i - start));
+                    start = i + 1;
+                }
+            }
+            parts.Add(lineAsString.Substring(start));
+            return parts;
         }
 
         static FnsTxtLine BuildSeparator()
