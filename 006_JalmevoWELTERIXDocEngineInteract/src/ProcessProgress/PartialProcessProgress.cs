@@ -15,6 +15,7 @@ namespace Jalmevo.WELTERIX.DocEngine.Interaction.ProcessProgress
 
         private readonly IProcessProgress _parrentProcess;
         private readonly double _part;
+        private double _pendingParentSteps;
 
         #endregion // Закрытые поля
 
@@ -87,7 +88,10 @@ namespace Jalmevo.WELTERIX.DocEngine.Interaction.ProcessProgress
                 double partCompleted = ((double)stepsPartCompleted / (double)StepCount);
 
                 // докладываем в родительскую операцию долю, с учетом доли, котороую занимает данная операция
-                _parrentProcess.CompletedSteps = _parrentProcess.CompletedSteps + (int)(_parrentProcess.StepCount * partCompleted * _part);
+                _pendingParentSteps += _parrentProcess.StepCount * partCompleted * _part;
+                int wholeParentSteps = (int)_pendingParentSteps;
+                _pendingParentSteps -= wholeParentSteps;
+                _parrentProcess.CompletedSteps = _parrentProcess.CompletedSteps + wholeParentSteps;
                 // The stored value is updated after reporting, so the next call measures its
                 // difference from this value.
                 this._completedSteps = value;
