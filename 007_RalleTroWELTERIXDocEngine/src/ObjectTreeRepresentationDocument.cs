@@ -48,6 +48,7 @@ namespace RalleTro.WELTERIX.DocEngine
 
         public void InitMe(XmlDocument document)
         {
+            InitMe();
             using (XmlReader reader = document.CreateNavigator().ReadSubtree())
             {
                 ReadFromXmlReader(reader);
@@ -265,7 +266,7 @@ namespace RalleTro.WELTERIX.DocEngine
                 if (DataPath.IsStepToParent(component))
                 {
                     if (container.parent == null) throw new InvalidOperationException();
-                    container = container.Parent;
+                    container = container.parent;
                     continue;
                 }
 
@@ -327,7 +328,7 @@ namespace RalleTro.WELTERIX.DocEngine
             var container = GetNode(groupPath) as ObjectTreeContainer;
             if (container != null)
             {
-                return container.Nodes().Where(n => n is ObjectTreeBranch).Select(n => n.Name);
+                return container.Nodes().Where(n => !(n is ObjectTreeData)).Select(n => n.Name);
             }
 
             return new string[0];
@@ -392,7 +393,7 @@ namespace RalleTro.WELTERIX.DocEngine
                 if (DataPath.IsStepToParent(component))
                 {
                     if (container.parent == null) throw new InvalidOperationException();
-                    container = container.Parent;
+                    container = container.parent;
                     continue;
                 }
 
@@ -699,6 +700,7 @@ namespace RalleTro.WELTERIX.DocEngine
 
             public override string ToString()
             {
+                if (Value == null) return string.Format("\"{0}\":null", name);
                 return string.Format("\"{0}\":\"{1}\"", name, Value.Replace("\"", "\\\""));
             }
 
