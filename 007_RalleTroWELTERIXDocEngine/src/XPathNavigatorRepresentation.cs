@@ -46,8 +46,11 @@ namespace RalleTro.WELTERIX.DocEngine
 
 		public override int GetChildCount(DataPath path)
 		{
-			// When the path is not found, GetParser returns null and reading ChildCount throws.
-			return _navigator == null ? - 1 : XmlParser.GetParser(_navigator).GetParser(path).ChildCount;
+			// When the path is not found, GetParser returns null and -1 is returned.
+			if (_navigator == null)
+				return -1;
+			var parser = XmlParser.GetParser(_navigator).GetParser(path);
+			return parser == null ? -1 : parser.ChildCount;
 		}
 	}
 }
