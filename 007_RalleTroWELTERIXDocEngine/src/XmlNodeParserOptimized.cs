@@ -31,7 +31,7 @@ namespace RalleTro.WELTERIX.DocEngine
 					// Matches on the first attribute, whatever its name, and compares it
 					// ordinally.
 					currentNode = currentNode.ChildNodes.OfType<XmlElement>().
-						FirstOrDefault(n => n.Attributes[0].Value.Equals(pathPart, StringComparison.Ordinal));
+						FirstOrDefault(n => n.Attributes.Count > 0 && n.Attributes[0].Value.Equals(pathPart, StringComparison.Ordinal));
 				}
 				if (currentNode == null)
 				{
