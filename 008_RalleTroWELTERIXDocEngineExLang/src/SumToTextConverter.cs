@@ -633,9 +633,13 @@ namespace RalleTro.WELTERIX.DocEngine.ExLang
 				// Each group of three steps down one unit, so this looks up the current low unit
 				// to find the next lower one.
 				measure = GetMeasure(measure.LowMeasure.Name);
+				int digitCountBefore = digits.Count;
 				digits.AddRange(GetThreeDigits(currendTriDigit, 0));
 
-				digits.Add(measure.HighMeasure);
+				if (digits.Count > digitCountBefore)
+				{
+					digits.Add(measure.HighMeasure);
+				}
 			}
 			return GetNumberStringValue(digits);
 		}
