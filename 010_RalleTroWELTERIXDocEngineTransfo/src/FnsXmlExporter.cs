@@ -104,7 +104,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
             if (createXmlDeclaration)
                 newDocument.PrependChild(newDocument.CreateXmlDeclaration("1.0", targetEncoding.WebName, string.Empty));
 
-            if (schemaLocation != null)
+            if (schemaLocation != null && newDocument.DocumentElement != null)
             {
                 var schemaLocationAttribute = newDocument.CreateAttribute("xsi", "noNamespaceSchemaLocation",
                     "http://www.w3.org/2001/XMLSchema-instance");
@@ -112,7 +112,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
                 newDocument.DocumentElement.Attributes.Append(schemaLocationAttribute);
             }
 
-            if (namespaces.Count > 0)
+            if (namespaces.Count > 0 && newDocument.DocumentElement != null)
                 foreach (var pair in namespaces)
                 {
                     XmlAttribute xmlnsAttributeToAppend;
