@@ -73,8 +73,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
 
                 ProcessContent(importerContext, target, GetRootNode(document), _metaInfo.ObjectModelRoot.Content, GetRootNode(document), DataPath.RootPath, additionalSourceNode);
             }
-            catch (InvalidOperationException)
+            catch (InvalidOperationException ex)
             {
+                importProtocol.Errors.Add(new TransformationImportError(ex.Message));
+                importProtocol.Status = TransformationStatus.TransformationFail;
                 return XmlRepresentation.CreateEmpty();
             }
 
