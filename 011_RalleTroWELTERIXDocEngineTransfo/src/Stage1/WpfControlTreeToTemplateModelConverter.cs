@@ -97,7 +97,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 				// Children are pushed in reverse so they pop, and are added, in logical order. For
 				// a root with children A and B, the stack holds JustPop, B, A, with A on top.
 				// Leaves are never pushed on esults, so they need no JustPop.
-				foreach (var child in LogicalTreeHelper.GetChildren(current.Element).Cast<DependencyObject>().Reverse())
+				foreach (var child in LogicalTreeHelper.GetChildren(current.Element).OfType<DependencyObject>().Reverse())
 				{
 					if (isFirst)
 					{
