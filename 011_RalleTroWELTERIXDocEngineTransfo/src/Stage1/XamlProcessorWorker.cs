@@ -7,8 +7,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1 {
     public class XamlProcessorWorker {
         internal PrintableWpfPage ProcessXaml(string xamlMetaInfoName, string xaml) {
             // The x:Class attribute is removed because XamlReader.Parse cannot handle it. The
-            // pattern is greedy, so on a single line it removes everything up to the last quote.
-            xaml = Regex.Replace(xaml, "x:Class=\".*\"", "");
+            // pattern stops at the closing quote of the attribute value.
+            xaml = Regex.Replace(xaml, "x:Class=\"[^\"]*\"", "");
 
             DependencyObject controlTree;
             try {
