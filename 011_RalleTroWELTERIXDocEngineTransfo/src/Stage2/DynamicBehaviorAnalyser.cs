@@ -120,10 +120,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                 rowsCountOnIteration.Add(additonalRowsCountAfterCorrecting, new IterationRowsInfo(0, 0));
                 additonalRowsCountAfterCorrecting++;
             }
-            else
+            else if (dynamicLocationData.ApplyDynamicLocation)
             {
-                // Without dynamic location this subtraction happens again in the block below, so a
-                // static position loses the header height twice from the first page.
+                // Without dynamic location the header height is subtracted in the block below
+                // instead.
                 sizeOnFirstPage.Height -= headerHeight;
             }
 
@@ -204,7 +204,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                 // When the footer does not fit below the last rows, an empty iteration is added so
                 // the footer goes on its own page; if it would not fit there either, only an error
                 // is logged.
-                if (iterationRowsHeight + footerHeight > availSizeOnLastPage.Height)
+                if (iterationRowsHeight + footerHeight > availSizeOnLastPage.Height + (rowsCountOnIteration.Count == 1 ? headerHeight : 0))
                 {
                     if (sizeOnAdditionalPage.Height < footerHeight)
                     {
@@ -330,6 +330,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                     iterationHeight = 0;
                     headerRowsCount = 0;
 
+                    if (added && i < dynamicTable.HeaderRowCount - 1)
+                    {
+                        iterationCount++;
+                    }
+
                     // The row that did not fit opens the next chunk; if it is also the last row,
                     // that chunk is stored at once because the loop ends here.
                     if (!added)
@@ -397,7 +402,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                 {
                     // Data rows are merged into the last header iteration unless the header filled
                     // its page or no header iteration exists.
-                    if (headerOnFirstPage || rowsCountOnIteration.Count == 0)
+                    if (headerOnFirstPage || rowsCountOnIteration.Count <= iterationCount)
                     {
                         rowsCountOnIteration.Add(iterationCount, iterationRowsInfo);
                     }
@@ -448,6 +453,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             // (кроме ситуации, когда первая итерация меняется до Footer)
             Size availSizeOnLastPage = new Size(currIterationAvailSize.Width, currIterationAvailSize.Height);
             bool iterationChanged = false;    // только для первой странцы дин таблицы можем выполнить
+            if (rowsCountOnIteration.Count == 0)
+            {
+                rowsCountOnIteration.Add(iterationCount, new IterationRowsInfo(0, 0));
+            }
             // The footer may share the last data iteration only if that iteration still has room
             // after its data rows.
             if (availSizeOnLastPage.Height - rowsCountOnIteration[rowsCountOnIteration.Count - 1].DynamicRowsHeight > 0)
