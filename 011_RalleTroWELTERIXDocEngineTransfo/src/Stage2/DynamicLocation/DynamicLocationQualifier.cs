@@ -206,8 +206,12 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation
 
             DependencyObject predessor = null;
             var children = LogicalTreeHelper.GetChildren(control);
-            foreach (DependencyObject child in children)
+            foreach (object childItem in children)
             {
+                DependencyObject child = childItem as DependencyObject;
+                if (child == null)
+                    continue;
+
                 if ((child.GetValue(FrameworkElement.NameProperty) as string) == predesessorName)
                     return child;
 
