@@ -3,6 +3,7 @@ using iTextSharp.text.pdf;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3;
+using System.Collections.Generic;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls {
     class PdfBarCodeCreatorWithPooling : IPdfBarCodeCreator
@@ -10,6 +11,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls {
         private readonly IPdfBarCodeCreator _baseCreator;
 
         private readonly ObjectsStorage<System.Windows.Controls.Control, IEanBarCode> _storage = new ObjectsStorage<System.Windows.Controls.Control, IEanBarCode>();
+
+        private readonly Dictionary<System.Windows.Controls.Control, string> _storedValues = new Dictionary<System.Windows.Controls.Control, string>();
 
 
         public PdfBarCodeCreatorWithPooling(IPdfBarCodeCreator baseCreator) {
@@ -22,11 +25,17 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls {
             // Only barcodes at a fixed location are cached, one per control; with a dynamic
             // location a new one is built every time.
             if (!dynamicLocationData.ApplyDynamicLocation) {
-                // A cached barcode is returned even when barcodeValue has changed.
+                // A cached barcode is returned only for the value it was built with.
                 result = _storage.GetObject(xamlControl);
                 if (result == null) {
                     result = _baseCreator.CreatePrintableElement(xamlControl, barcodeValue, dynamicLocationData);
                     _storage.AddObject(xamlControl, result);
+                    _storedValues[xamlControl] = barcodeValue;
+                } else {
+                    string storedValue;
+                    if (!_storedValues.TryGetValue(xamlControl, out storedValue) || !string.Equals(storedValue, barcodeValue)) {
+                        result = null;
+                    }
                 }
             }
             
