@@ -67,20 +67,19 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 	
 		string GetDay(string data)
 		{
-			if (String.IsNullOrEmpty(data))
+			// Text shorter than 10 characters yields blanks.
+			if (String.IsNullOrEmpty(data) || data.Length < 10)
 			{
 				return new string(' ', 2);
 			}
 
-			// Throws ArgumentOutOfRangeException when non-empty text is shorter than 10
-			// characters.
 			string result = data.Substring(8, 2);
 			return result;
 		}
 
 		string GetMonth(string data)
 		{
-			if (String.IsNullOrEmpty(data))
+			if (String.IsNullOrEmpty(data) || data.Length < 10)
 			{
 				return new string(' ', 2);
 			}
@@ -90,7 +89,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 
 		string GetYear(string data)
 		{
-			if (String.IsNullOrEmpty(data))
+			if (String.IsNullOrEmpty(data) || data.Length < 10)
 			{
 				return new string(' ', 4);
 			}
