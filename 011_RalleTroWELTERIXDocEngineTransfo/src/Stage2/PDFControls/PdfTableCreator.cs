@@ -85,12 +85,12 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
                 // grid top by 80.
                 var heightCorrection = grid.Rows.Count * dynamicTableControl.PrintableDefaultRowHeight;
                 grid.Top += (float)heightCorrection;
-                // The width is rebuilt from the columns' own widths, replacing the size passed in.
+                // The width is rebuilt from the created column definitions, replacing the size passed in.
                 grid.Width = 0;
 
-                foreach (var column in dynamicTableControl.PrintableColumns)
+                for (var i = 0; i < grid.ColumnDefinitions.Count; i++)
                 {
-                    var columnWidth = (float)column.PrintableWidth;
+                    var columnWidth = grid.ColumnDefinitions[i].Width;
                     grid.Width += columnWidth;
                 }
             }
