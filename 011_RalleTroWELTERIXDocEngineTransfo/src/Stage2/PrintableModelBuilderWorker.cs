@@ -763,6 +763,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                 // printed on this page.
                 if (elementIterationState.ReminedIterationCount == 0)
                 {
+                    globalIterationState.ProcessOnlyRepeatableElements = processOnlyRepeatableElements;
                     return;
                 }
                 globalIterationState.CurrentIterationMultiplicityLevel = elementIterationState.IterationMultiplicityLevel;
@@ -1143,7 +1144,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             else
             {
                 columnMap = tableMapsContainer.GetColumnMap(dataPath.ToString());
-                rowMap = tableMapsContainer.GetDynamicRowsMap(dataPath.ToString());
+                rowMap = tableMapsContainer.GetHeaderRowsMap(dataPath.ToString());
             }
 
             StaticCellCollectionBuildingParams buildingParams =
@@ -1174,9 +1175,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                 {
                     height += row.PrintableHeight;
                 }
-                // The border starts at the declared location even when a dynamic location was
-                // applied above.
-                IPrintableElement border = PdfRectangleCreator.CreateBorder(geometryInfo.PrintableLocation, new Size(width, height), 15, (float)staticTable.PrintableCommonBorderWidth);
+                // The border starts at the same location as the cells, including a dynamic
+                // location applied above.
+                IPrintableElement border = PdfRectangleCreator.CreateBorder(location, new Size(width, height), 15, (float)staticTable.PrintableCommonBorderWidth);
                 parentPrintableElements.Add(border);
             }
             
