@@ -272,6 +272,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 		internal void CreateTableColumnsMap(TableMapsContainer tableColumnsMapContainer, IStaticTable staticTable, DataPath absoluteDataPath)
 		{
 			TableColumnsMap tableColumnsMap = null;
+			double previousMinimalTotal = double.MaxValue;
+			bool minimalWidthShrank = true;
 			// Each pass rebuilds every flexible column's minimum width at the current font
 			// adjustment, so the map from the last pass reflects the final adjustment. The loop
 			// repeats only in PerContainer mode; in any other mode one pass is made even if
@@ -288,13 +290,16 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 						TableColumnsDismensions.Add(i, new ColumnDismensions(i, staticTable.PrintableColumns[i].PrintableWidth, GetMinimalPossibleColumnWidth(staticTable, absoluteDataPath, i)));
 					}
 				}
+				double minimalTotal = TableColumnsDismensions.Values.Sum(c => c.MinimalWidth);
+				minimalWidthShrank = minimalTotal < previousMinimalTotal;
+				previousMinimalTotal = minimalTotal;
 				tableColumnsMap = CreateTableColumnsMap();
 				// A column that could not be widened raises the adjustment by 0.3 before the next
 				// pass. The dynamic-table overload steps by 0.5 instead.
 				if (_fontModificationIsRequired) {
 					_fontModificationValue += 0.3f;
 				}
-			} while (_fontModificationIsRequired && staticTable.FontSizeChangeMode == FontSizeChangeMode.PerContainer);
+			} while (_fontModificationIsRequired && minimalWidthShrank && staticTable.FontSizeChangeMode == FontSizeChangeMode.PerContainer);
 			tableColumnsMapContainer.AddColumnsMap(tableColumnsMap, absoluteDataPath.ToString());
 		}
 		
@@ -388,6 +393,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 		internal void CreateTableColumnsMap(TableMapsContainer tableColumnsMapContainer, IDynamicTable dynamicTable, DataPath absoluteDataPath)
 		{
 			TableColumnsMap tableColumnsMap = null;
+			double previousMinimalTotal = double.MaxValue;
+			bool minimalWidthShrank = true;
 			do {
 				TableColumnsDismensions.Clear();
 				for (int i = 0; i < dynamicTable.PrintableColumns.Count; i++)
@@ -397,11 +404,14 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 						TableColumnsDismensions.Add(i, new ColumnDismensions(i, dynamicTable.PrintableColumns[i].PrintableWidth, GetMinimalPossibleColumnWidth(dynamicTable, absoluteDataPath, i)));
 					}
 				}
+				double minimalTotal = TableColumnsDismensions.Values.Sum(c => c.MinimalWidth);
+				minimalWidthShrank = minimalTotal < previousMinimalTotal;
+				previousMinimalTotal = minimalTotal;
 				tableColumnsMap = CreateTableColumnsMap();
 				if (_fontModificationIsRequired) {
 					_fontModificationValue += 0.5f;
 				}
-			} while (_fontModificationIsRequired && dynamicTable.FontSizeChangeMode == FontSizeChangeMode.PerContainer);
+			} while (_fontModificationIsRequired && minimalWidthShrank && dynamicTable.FontSizeChangeMode == FontSizeChangeMode.PerContainer);
 			tableColumnsMapContainer.AddColumnsMap(tableColumnsMap, absoluteDataPath.ToString());
 		}
 		
