@@ -220,10 +220,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 			}
 
 			TableRowsMap tableRowsMap = CreateDynamicTableRowsMap();
-			// Assigns RequiredHeaderHeight from the footer map total, overwriting the header
-			// value; CheckFooterHeight then reads this and RequiredFooterHeight is never assigned
-			// here.
-			RequiredHeaderHeight = dynamicTable.PrintableHeaderHeight + tableRowsMap.TotalModificationValue;
+			// Footer height is the designed footer height plus the footer map total;
+			// CheckFooterHeight then reads it together with the header height.
+			RequiredFooterHeight = dynamicTable.PrintableFooterHeight + tableRowsMap.TotalModificationValue;
 
 			if (!dynamicTable.AllowSeparateStaticRows)
 				CheckFooterHeight(dynamicTable);
