@@ -163,9 +163,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2 {
             foreach (var child in transformGroup.Children) {
                 if (child is System.Windows.Media.RotateTransform) {
                     var rotateTransform = child as System.Windows.Media.RotateTransform;
-                    // The angle is shifted by 180. For example, -90 becomes 90 and returns 90, and
-                    // 0 becomes 180 and is returned as it is.
-                    float rotatedDegreeTmp = (float)(180.0 + rotateTransform.Angle);
+                    // The angle is negated. For example, -90 becomes 90 and returns 90, and
+                    // 0 stays 0 and is returned as it is.
+                    float rotatedDegreeTmp = (float)(-rotateTransform.Angle);
                     if (rotatedDegreeTmp > 0.0f && rotatedDegreeTmp <= 45.0f) {
                         return 0.0f;
                     }
