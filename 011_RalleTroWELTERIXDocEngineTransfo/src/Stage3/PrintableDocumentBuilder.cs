@@ -413,7 +413,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
                     {
                         pt1.BackgroundColor = new Color(c.FillColor);
                     }
-                    pt1.BackgroundColor = new Color(System.Drawing.Color.White);
+                    else
+                    {
+                        pt1.BackgroundColor = new Color(System.Drawing.Color.White);
+                    }
                     pt1.HorizontalAlignment = Element.ALIGN_LEFT;
                     pt1.VerticalAlignment = Element.ALIGN_MIDDLE;
                     pt1.Padding = 1;
@@ -534,7 +537,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
              Image img = Image.GetInstance(png.ToArray());
           
              img.SetAbsolutePosition(i.Left, cb.Height - i.Top - i.Height);
-             img.Rotation = i.RotationDegree;
+             img.RotationDegrees = i.RotationDegree;
              img.ScaleAbsolute(i.Width, i.Height);
              cb.AddImage(img);
         }
