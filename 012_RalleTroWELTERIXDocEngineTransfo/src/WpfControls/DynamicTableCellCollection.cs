@@ -57,11 +57,17 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls {
 
         /// <summary>
         /// A cell's Column change is forwarded as a collection geometry change. The subscription is
-        /// only added on insert and never removed, so a cell that is removed or replaced keeps
+        /// added on insert and replace and never removed, so a cell that is removed or replaced keeps
         /// notifying this collection.
         /// </summary>
         protected override void InsertItem(int index, DynamicTableCell item) {
             base.InsertItem(index, item);
+
+            item.GeometryChanged += item_GeometryChanged;
+        }
+
+        protected override void SetItem(int index, DynamicTableCell item) {
+            base.SetItem(index, item);
 
             item.GeometryChanged += item_GeometryChanged;
         }
