@@ -212,10 +212,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         /// </summary>
         public void CopySheet(object sheet)
         {
-            // The arguments are before = null and after = sheet, which places the copy after the
-            // given sheet.
-            _workSheets.GetType().InvokeMember("Copy",
-                BindingFlags.GetProperty, null, _workSheets, new object[] { null, sheet });
+            // The arguments are before = null and after = the last sheet, which places the copy of
+            // the given sheet at the end of this workbook.
+            sheet.GetType().InvokeMember("Copy",
+                BindingFlags.GetProperty, null, sheet, new object[] { null, GetSheet(GetSheetsCount()) });
         }
 
         /// <summary>
