@@ -393,7 +393,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             }
             bool repaetableElement = true;
             IEnumerable children = LogicalTreeHelper.GetChildren(control);
-            foreach (UIElement childControl in children)
+            foreach (UIElement childControl in children.OfType<UIElement>())
             {
                 DataPath currentPath = dataPath;
                 bool skipNewLogicalTreeIteration = true;
