@@ -27,12 +27,18 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls
         }
 
         /// <summary>
-        /// The geometry handler is attached only on insert and never detached, so a removed cell
-        /// still raises this collection's event.
+        /// The geometry handler is attached on insert and replace and never detached, so a removed
+        /// or replaced cell still raises this collection's event.
         /// </summary>
         protected override void InsertItem(int index, StaticTableCell item)
         {
             base.InsertItem(index, item);
+            item.GeometryChanged += new EventHandler(item_GeometryChanged);
+        }
+
+        protected override void SetItem(int index, StaticTableCell item)
+        {
+            base.SetItem(index, item);
             item.GeometryChanged += new EventHandler(item_GeometryChanged);
         }
 
