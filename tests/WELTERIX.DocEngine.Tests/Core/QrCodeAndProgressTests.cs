@@ -30,6 +30,13 @@ namespace WELTERIX.DocEngine.Tests.Core
             first.StepCount = 4;
             first.CompletedSteps = 4;
             Assert.Equal(2500, parent.CompletedSteps);
+            var stepwise = aggregator.CreateProgressPart(0.25);
+            stepwise.StepCount = 8;
+            for (int step = 1; step <= 8; step++)
+            {
+                stepwise.CompletedSteps = step;
+            }
+            Assert.Equal(5000, parent.CompletedSteps);
 
             var equalParent = new NullProcessProgress();
             var equal = new EqualProcessProgressAggregator(equalParent, 2);

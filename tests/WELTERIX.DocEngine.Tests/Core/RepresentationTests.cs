@@ -27,6 +27,9 @@ namespace WELTERIX.DocEngine.Tests.Core
             Assert.False(representation.HasPath(DataPath.Parse("/Файл/Нет")));
             Assert.Equal(2, representation.GetChildCount(DataPath.Parse("/Файл/Пакет")));
             Assert.Null(representation.GetValue(DataPath.Parse("/Файл/Нет")));
+            var navigatorRepresentation = XmlRepresentation.Create("h", new XPathDocument(new StringReader(Xml)).CreateNavigator());
+            Assert.Equal(2, navigatorRepresentation.GetChildCount(DataPath.Parse("/Файл/Пакет")));
+            Assert.Equal(-1, navigatorRepresentation.GetChildCount(DataPath.Parse("/Файл/Нет")));
         }
 
         [Fact]

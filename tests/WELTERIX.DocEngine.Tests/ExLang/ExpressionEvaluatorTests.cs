@@ -87,6 +87,7 @@ namespace WELTERIX.DocEngine.Tests.ExLang
 
             Assert.StartsWith("одна тысяча двести тридцать четыре", text.ToLower());
             Assert.Contains("56", text);
+            Assert.Equal("две тонны", SumToTextConverter.GetInstance().Convert("2.0", "тонна").Trim().ToLower());
         }
     }
 }

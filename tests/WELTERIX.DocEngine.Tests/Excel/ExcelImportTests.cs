@@ -71,6 +71,23 @@ namespace WELTERIX.DocEngine.Tests.Excel
         }
 
         [Fact]
+        public void PreOperatedAnchorAndNestedArrayKeepTheirPaths()
+        {
+            string metaInfo = MetaInfo.Replace("<AnchorField AnchorPath=\"A1\">", "<AnchorField AnchorPath=\"A1\" PreOperated=\"True\">")
+                .Replace("Quantity=\"3\">", "Quantity=\"3\"><ArrayElements TargetPath=\"Вложенные\"><ArrayElement StartPos=\"1\" Step=\"1\" Quantity=\"1\">" +
+                         "<TargetNode TargetPath=\"Лист\"><Source SourcePath=\"C(*)\"/></TargetNode></ArrayElement></ArrayElements>");
+            TemplateStore.Write("7700003_1.00.zip", new Dictionary<string, string> { { "excel-import", metaInfo } });
+            var importer = new ExcelImporter("7700003_1.00.zip") { ExcelReader = new ExcelInfragisticsDataManager(Xlsx.Write(("Сведения", Register))) };
+
+            TransformationProtocol protocol;
+            var representation = importer.Import(out protocol);
+
+            Assert.Equal("ООО Ромашка", Value(representation, "/Организация"));
+            Assert.Equal("Гайка", Value(representation, "/Строки/[1]/Наименование"));
+            Assert.Equal("30", Value(representation, "/Строки/[2]/Количество"));
+        }
+
+        [Fact]
         public void SheetWithoutAnchorIsNotReadAndTooManyRowsFail()
         {
             var other = new ExcelImporter(Handle) { ExcelReader = new ExcelInfragisticsDataManager(Xlsx.Write(("Сведения", new[] { new object[] { "Другое", "ООО Ромашка" } }))) };

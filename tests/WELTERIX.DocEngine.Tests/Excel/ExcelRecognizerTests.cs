@@ -26,6 +26,15 @@ namespace WELTERIX.DocEngine.Tests.Excel
             }
         }
 
+        private class InventoryRecognizer : ExcelTemplateRecognizer
+        {
+            public override Stream GetIdentificateStream()
+            {
+                return new MemoryStream(Encoding.UTF8.GetBytes(
+                    "<ExcelTemplateIdentification><Document Name=\"Опись\" KND=\"7700002\" Version=\"2.00\"/></ExcelTemplateIdentification>"));
+            }
+        }
+
         private static byte[] Workbook(params object[] firstRow)
         {
             return File.ReadAllBytes(Xlsx.Write(("Лист1", new[] { new object[0] }), ("Сведения", new[] { firstRow })));
@@ -45,6 +54,14 @@ namespace WELTERIX.DocEngine.Tests.Excel
             Assert.Equal(ExcelImportTests.Handle, importer.TemplateHandle);
             Assert.Equal("ООО Ромашка", representation.GetValue(DataPath.Parse("/Организация")));
             Assert.Null(recognizer.Recognize("реестр.xlsx", Workbook("Реестр", "ООО Ромашка", "форма 2")));
+        }
+
+        [Fact]
+        public void EachRecognizerUsesItsOwnIdentification()
+        {
+            Assert.NotNull(new RegisterRecognizer().Recognize("реестр.xlsx", Workbook("Реестр", "ООО Ромашка", "форма 1")));
+
+            Assert.Equal("7700002_2.00.zip", new InventoryRecognizer().Recognize("опись.xlsx", Workbook("Опись")).TemplateHandle);
         }
 
         [Fact]

@@ -101,16 +101,18 @@ namespace WELTERIX.DocEngine.Tests.FnsTxt
                 { "csv-import", "<DocumentTransformation><Encoding>utf-8</Encoding><Content>" +
                                 "<SourceNode Pattern=\"ИНН\"><TargetNode TargetPath=\"/Орг/ИНН\"/></SourceNode>" +
                                 "<SourceNode Pattern=\"КПП\"><TargetNode TargetPath=\"/Орг/КПП\"/></SourceNode>" +
+                                "<SourceNode Pattern=\"Имя\"><TargetNode TargetPath=\"/Орг/Имя\"/></SourceNode>" +
                                 "</Content></DocumentTransformation>" }
             });
             var importer = new CsvImporter(handle, new TextImporterOptions(),
-                new MemoryStream(Encoding.UTF8.GetBytes("ИНН=7701000000,КПП=\"770101001\"\r\n")), "org.csv");
+                new MemoryStream(Encoding.UTF8.GetBytes("ИНН=7701000000,КПП=\"770101001\",Имя=\"Иванов, Иван\"\r\n")), "org.csv");
 
             TransformationProtocol protocol;
             var result = importer.Import(out protocol);
 
             Assert.Equal("7701000000", Value(result, "/Орг/ИНН"));
             Assert.Equal("770101001", Value(result, "/Орг/КПП"));
+            Assert.Equal("Иванов, Иван", Value(result, "/Орг/Имя"));
         }
     }
 }

@@ -75,6 +75,20 @@ namespace WELTERIX.DocEngine.Tests.FnsXml
         }
 
         [Fact]
+        public void NamespacesAreSkippedWhenNoRootIsWritten()
+        {
+            TemplateStore.Write("9900503_1.00.zip", new Dictionary<string, string> { { "fnsxml-export", ExportTemplate.Replace(
+                ExportTemplate.Substring(ExportTemplate.IndexOf("<Content>")), "<Content></Content></DocumentTransformation>") } });
+            var stream = new MemoryStream();
+            string fileName;
+            Encoding encoding;
+
+            new FnsXmlExporter().Export(XmlRepresentation.Create("9900503_1.00.zip", "<document/>"), stream, out fileName, out encoding);
+
+            Assert.DoesNotContain("xmlns", encoding.GetString(stream.ToArray()));
+        }
+
+        [Fact]
         public void StatusTipsAreWrittenToRepresentation()
         {
             var target = XmlRepresentation.CreateEmptyEditable("h");

@@ -44,7 +44,7 @@ namespace WELTERIX.DocEngine.Tests.Pdf
                 var row = new GridRow { Height = 20 };
                 for (int c = 0; c < 2; c++)
                 {
-                    var cell = new GridCell { Border = BorderType.BOX, BorderWidth = 1, BorderColor = Color.Black };
+                    var cell = new GridCell { Border = BorderType.BOX, BorderWidth = 1, BorderColor = Color.Black, Filled = r == 1, FillColor = Color.Red };
                     cell.Contents.Add(TextBox("Ячейка", 0, 0, 60, 20));
                     row.Cells.Add(cell);
                 }
@@ -76,6 +76,7 @@ namespace WELTERIX.DocEngine.Tests.Pdf
             Assert.Contains(Shown(content, "Привет"), content);
             Assert.Contains(Shown(content, "Ячейка"), content);
             Assert.Contains("(" + Shown(content, "2") + ")Tj", content);
+            Assert.Contains("1 0 0 rg", content);
             Assert.Contains(Streams(reader), s => PdfName.Image.Equals(s.Get(PdfName.Subtype)));
         }
 
