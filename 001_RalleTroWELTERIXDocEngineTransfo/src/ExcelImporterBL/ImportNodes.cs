@@ -119,20 +119,20 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
             {
                 if (node.Name.Equals("TargetNode"))
                 {
-                    ImportStaticNode IS = new ImportStaticNode(representationToWrite, node, this);
-                    IS.Import();
+                    ImportStaticNode staticNodeImporter = new ImportStaticNode(representationToWrite, node, this);
+                    staticNodeImporter.Import();
                 }
 
                 if (node.Name.Equals("ArrayElements"))
                 {
-                    ImportArrayElements AE = new ImportArrayElements(representationToWrite, node, this);
-                    AE.Import();
+                    ImportArrayElements arrayElementsImporter = new ImportArrayElements(representationToWrite, node, this);
+                    arrayElementsImporter.Import();
                 }
 
                 if (node.Name.Equals("TargetArray"))
                 {
-                    ImportDynamicSection DS = new ImportDynamicSection(representationToWrite, node, this);
-                    DS.Import();
+                    ImportDynamicSection groupImporter = new ImportDynamicSection(representationToWrite, node, this);
+                    groupImporter.Import();
                 }
                 // Modes are tried in document order; only the first whose Test evaluates to "true"
                 // is imported. Results that are not booleans are skipped. Default runs only when
@@ -144,10 +144,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
                     {
                         if (item.Name.Equals("Mode"))
                         {
-                            bool zip;
-                            if (bool.TryParse(GetTransformationContext().EvaluateExpressions(GetRepresentation(), item.Attributes["Test"].Value, representationToWrite), out zip))
+                            bool modeMatches;
+                            if (bool.TryParse(GetTransformationContext().EvaluateExpressions(GetRepresentation(), item.Attributes["Test"].Value, representationToWrite), out modeMatches))
                             {
-                                if (zip)
+                                if (modeMatches)
                                 {
                                     ImportContents(representationToWrite, item, "./*");
                                     modeFound = true;
@@ -189,11 +189,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
             {
                 if (!(node.Attributes["Condition"] == null))
                 {
-                    bool zip;
+                    bool conditionMet;
                     // A Condition that doesn't evaluate to a boolean skips the element just like
                     // false.
-                    if ((!bool.TryParse(GetTransformationContext().EvaluateExpressions(GetRepresentation(), node.Attributes["Condition"].Value, GetCurrentRepresentationLocation()), out zip) ||
-                         zip == false))
+                    if ((!bool.TryParse(GetTransformationContext().EvaluateExpressions(GetRepresentation(), node.Attributes["Condition"].Value, GetCurrentRepresentationLocation()), out conditionMet) ||
+                         conditionMet == false))
                     {
                         continue;
                     }
@@ -244,21 +244,21 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
                         foreach (XmlNode source in node.SelectNodes("./*[name() != 'ArrayElements']//Source"))
                         {
                             // Получаем паттерны внутри скобок (см выше) по значению привязки
-                            var zip = regexp.Matches(oldSources[preservedOrder]);
+                            var placeholders = regexp.Matches(oldSources[preservedOrder]);
                             var newSourcePath = oldSources[preservedOrder];
                             // Просматриваем все найденные паттерны
-                            for (var starPos = 0; starPos < zip.Count; starPos++)
+                            for (var starPos = 0; starPos < placeholders.Count; starPos++)
                             {
                                 // Заменяем все структуры вида (*) - заданные вручную или ранее вычисленные выражения - на то, что получилось у нас (на значение выражения )
                                 // Вычисление выражения
 
                                 // По идее нам не нужны представление и положение, так как преобразование идет только над литералами, не содержащими в себе выражений
-                                var zap = GetTransformationContext().EvaluateExpressions(XmlRepresentation.CreateEmpty(), "${{ " + zip[starPos].ToString().Replace("*", iterationCountStart.ToString()) + " }}", DataPath.RootPath);
+                                var placeholderValue = GetTransformationContext().EvaluateExpressions(XmlRepresentation.CreateEmpty(), "${{ " + placeholders[starPos].ToString().Replace("*", iterationCountStart.ToString()) + " }}", DataPath.RootPath);
 
 
                                 // Replaces only the first remaining placeholder each time, so
                                 // placeholders are filled left to right.
-                                newSourcePath = regexp.Replace(newSourcePath, zap, 1);
+                                newSourcePath = regexp.Replace(newSourcePath, placeholderValue, 1);
                             }
                             // The descriptor XML is edited in place, so child importers read the
                             // substituted paths. The originals are put back after the loop.
@@ -394,11 +394,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
                 {
                     if (item.Name.Equals("Mode"))
                     {
-                        bool zip;
+                        bool modeMatches;
 						string str = GetTransformationContext().EvaluateExpressions(GetRepresentation(), item.Attributes["Test"].Value, GetCurrentRepresentationLocation());
-                        if (Boolean.TryParse(str, out zip))
+                        if (Boolean.TryParse(str, out modeMatches))
                         {
-                            if (zip)
+                            if (modeMatches)
                             {
                                 foreach (XmlNode modeNode in item.ChildNodes)
                                 {
