@@ -67,13 +67,13 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
                     }
                     startRangePath = ApplyParallax(startRangePath, parallax);
                     endRangePath = ApplyParallax(endRangePath, parallax);
-                    var ooo = _excelReader.GetRange(_sheet, startRangePath, endRangePath);                    
-                    object[,] values = _excelReader.GetRangeValues(ooo);
+                    var range = _excelReader.GetRange(_sheet, startRangePath, endRangePath);                    
+                    object[,] values = _excelReader.GetRangeValues(range);
                     // Counts how many strided steps fit. A 6x6 range with the default stride gives
                     // rowEnd = 5/2 = 2 and columnEnd = 5/3 = 1, i.e. 3x2 cells. Indices start at
                     // 1, which assumes the reader returns a 1-based array.
-                    int rowEnd = (_excelReader.GetRowsCount(ooo)-1) / currentCycleRowDelta;
-                    int columnEnd = (_excelReader.GetColumnsCount(ooo)-1) / currentCycleColumnDelta;
+                    int rowEnd = (_excelReader.GetRowsCount(range)-1) / currentCycleRowDelta;
+                    int columnEnd = (_excelReader.GetColumnsCount(range)-1) / currentCycleColumnDelta;
                     string previousCellValue = "";
                     bool rangeEnded = false;
                     for (int i = 0; i <= rowEnd && !rangeEnded; i++)
@@ -164,9 +164,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
                 }
                 else
                 {
-                    var rs = ApplyParallax(currentRange, parallax);
-                    var ooo = _excelReader.GetRange(_sheet, rs);
-                    result += _excelReader.GetSingleValue(ooo);
+                    var cellPath = ApplyParallax(currentRange, parallax);
+                    var range = _excelReader.GetRange(_sheet, cellPath);
+                    result += _excelReader.GetSingleValue(range);
                 }
             }
 
@@ -184,8 +184,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
                 return range;
             }
             MatchCollection matches = ParallaxRegex.Matches(range);
-            string result = ParallaxRegex.Replace(range, (Int32.Parse(matches[0].ToString()) + parallax).ToString());
-            return result;
+            return ParallaxRegex.Replace(range, (Int32.Parse(matches[0].ToString()) + parallax).ToString());
         }
     }
 }
