@@ -108,7 +108,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
         protected DataPath GetNewDynamicSectionPath()
         {
             var pathToTargetArray = GetCurrentRepresentationLocation().Combine(GetRelatedTargetPath());
-            int numberOfChilds = ((XmlRepresentation)GetRepresentation()).GetChildCount(pathToTargetArray);
+            int numberOfChilds = GetRepresentation().GetChildCount(pathToTargetArray);
             return pathToTargetArray.Combine(DataPath.Parse("[" + numberOfChilds + "]"));
         }
 
@@ -519,8 +519,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
             // Проверяем документ на предмет размера, что бы при импорте большого файла мы кидали ошибку, а не получили вечный процесс и ООМ
             if (_page != null)
             {
-                bool checkRowCountNeeded = CheckRowCountNeeded;
-                if (checkRowCountNeeded)
+                if (CheckRowCountNeeded)
                 {
                     var maxRowCountAllowed = MaxRowCountAllowed;
                     if (maxRowCountAllowed != null)

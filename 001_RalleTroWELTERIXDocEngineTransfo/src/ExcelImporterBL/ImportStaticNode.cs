@@ -30,7 +30,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
                 {
                     value = 
                         GetTransformationContext().EvaluateExpressions(
-                        (XmlRepresentation)GetRepresentation(), ifEmptyExpression, GetCurrentRepresentationLocation());
+                        GetRepresentation(), ifEmptyExpression, GetCurrentRepresentationLocation());
                 }
                 else
                 {
@@ -43,7 +43,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
                 string valueExpression = GetImportDescriptorNode().SelectSingleNode("./Value").InnerText;
                 if (GetTransformationContext().ExpressionEvaluationNeeded(valueExpression))
                 {
-                    value = GetTransformationContext().EvaluateExpressions((XmlRepresentation)GetRepresentation(), valueExpression, GetCurrentRepresentationLocation());
+                    value = GetTransformationContext().EvaluateExpressions(GetRepresentation(), valueExpression, GetCurrentRepresentationLocation());
                 }
                 else
                 {
@@ -112,7 +112,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
             {
                 DataPath sourceDataPath = DataPath.Parse(source + "/" + name);
                 DataPath targetDataPath = DataPath.Parse(target + "/" + name);
-                GetRepresentation().SetDataValue(targetDataPath, ((XmlRepresentation)GetRepresentation()).GetValue(sourceDataPath));
+                GetRepresentation().SetDataValue(targetDataPath, GetRepresentation().GetValue(sourceDataPath));
             }
             foreach (string name in GetRepresentation().GetChildGroupNames(source))
             {

@@ -45,8 +45,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.Recognizer
                             : Type.GetType(ConfigurationManager.AppSettings["ExcelDataManagerType"], false);
             // The chosen type must have a public constructor that takes the file path as its only
             // argument.
-            var excelReader = (IExcelReader)Activator.CreateInstance(type, file);
-            return excelReader;
+            return (IExcelReader)Activator.CreateInstance(type, file);
         }
     }
 }

@@ -117,7 +117,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL.Excel
         public string GetSheetName(object WorkSheet)
         {
             // The argument must be an interop Worksheet; anything else fails the cast.
-            return (string)((Worksheet)WorkSheet).Name;
+            return ((Worksheet)WorkSheet).Name;
         }
 
         /// <summary>
