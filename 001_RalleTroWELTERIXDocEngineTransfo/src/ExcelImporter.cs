@@ -75,7 +75,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel
             if (processProgress != null)
             {
                 // The cast truncates, so a StepCount of 7 gives 1 step here, not 1.4.
-                processProgress.CompletedSteps = (int)(processProgress.StepCount*0.2);
+                processProgress.CompletedSteps = (int)(processProgress.StepCount*GetTemplateStagePart);
             }
 
             // создаем объект, выполняющий импорт, и проводим его
@@ -86,7 +86,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel
 
             if (processProgress != null)
             {
-                processProgress.CompletedSteps += (int)(processProgress.StepCount*0.7);
+                processProgress.CompletedSteps += (int)(processProgress.StepCount*ImportStagePart);
             }
 
             // The reader is closed before DeleteFile so the workbook no longer holds the file;

@@ -51,11 +51,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt
 
 				// The step fractions truncate, so with a StepCount of 7 this sets 1 and then adds
 				// 4.
-				processProgress.CompletedSteps = (int)(processProgress.StepCount * 0.2);
+				processProgress.CompletedSteps = (int)(processProgress.StepCount * GetTemplateStagePart);
 
 				var result = ProcessImport(templateHandle, protocol);
 
-				processProgress.CompletedSteps += (int)(processProgress.StepCount * 0.7);
+				processProgress.CompletedSteps += (int)(processProgress.StepCount * ImportStagePart);
 
 				return result;
 

@@ -386,9 +386,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
                 // Progress is reported as fixed shares of StepCount: 20% after preparation and a
                 // further 70% after import. Example: StepCount 10 gives 2, then 9. The remainder
                 // is left to the caller.
-                if (processProgress != null) processProgress.CompletedSteps = (int)(processProgress.StepCount * 0.2);
+                if (processProgress != null) processProgress.CompletedSteps = (int)(processProgress.StepCount * GetTemplateStagePart);
                 var xmlRepresentation = ProcessImport(templateHandle, importProtocol);
-                if (processProgress != null) processProgress.CompletedSteps += (int)(processProgress.StepCount * 0.7);
+                if (processProgress != null) processProgress.CompletedSteps += (int)(processProgress.StepCount * ImportStagePart);
                 return xmlRepresentation;
             }
             catch (InvalidInputDataException ex)
