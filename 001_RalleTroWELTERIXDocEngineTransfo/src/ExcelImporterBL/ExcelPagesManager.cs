@@ -160,8 +160,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.Excel.ExcelImporterBL
             {
                 int startIndex = _currentPageIndex-1;
                 currentIndesSaver = _currentPageIndex;
-                // This second GetNextSheet moves the cursor past the next group's start, so line
-                // 139 puts it back.
+                // This second GetNextSheet moves the cursor past the next group's start, so the
+                // assignment below puts it back.
                 int endIndex = GetNextSheet(anchorFields, representation, currentLocation, context) == null ? _pageQuantity : _currentPageIndex - 1;
                 _currentPageIndex = currentIndesSaver;
                 // When SearchNextSheetInWholeDoc is "true", the group may match sheets beyond the
