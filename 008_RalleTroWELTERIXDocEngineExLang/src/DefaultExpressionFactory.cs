@@ -41,8 +41,8 @@ namespace RalleTro.WELTERIX.DocEngine.ExLang
 
             // The clone gets its own Owner, so evaluators never overwrite each other on the cached
             // instance.
-            IDynamicExpression outsideExp = (IDynamicExpression)((IExpression)exp).Clone();
-            ((IExpression)outsideExp).Owner = evaluator;
+            IDynamicExpression outsideExp = (IDynamicExpression)exp.Clone();
+            outsideExp.Owner = evaluator;
             return outsideExp.Evaluate;
         }
 

@@ -55,8 +55,8 @@ namespace RalleTro.WELTERIX.DocEngine.ExLang
             }
             // Evaluation goes through a clone with its own Owner, so the shared cached instance is
             // never mutated.
-            IDynamicExpression outsideExp = (IDynamicExpression)((IExpression)exp).Clone();
-            ((IExpression)outsideExp).Owner = evaluator;
+            IDynamicExpression outsideExp = (IDynamicExpression)exp.Clone();
+            outsideExp.Owner = evaluator;
             return outsideExp.Evaluate;
         }
 
