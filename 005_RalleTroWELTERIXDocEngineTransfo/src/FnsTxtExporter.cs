@@ -24,7 +24,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt
         {
             base.LoadMetaInfo(templateHandle);
             var metaInfo = MetaInfoProvider.GetDocumentMetaInfo(templateHandle, MetaInfoTypeHandle);
-            ((DocumentMetaInfoBase)_metaInfo).Initialize(metaInfo);
+            _metaInfo.Initialize(metaInfo);
         }
 
         /// <summary>
@@ -110,22 +110,22 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt
                 DataPath.Parse(StatusTipGroupName));
             if (result.Title != null)
             {
-                string cmt = result.Title;
-                if (exporterContext.ExpressionEvaluationNeeded(cmt))
+                string title = result.Title;
+                if (exporterContext.ExpressionEvaluationNeeded(title))
                 {
-                    cmt = exporterContext.EvaluateExpressions(source, cmt, DataPath.RootPath);
+                    title = exporterContext.EvaluateExpressions(source, title, DataPath.RootPath);
                 }
 
-                target.SetDataValue(DataPath.Parse(StatusTipGroupName + "/[" + count.ToString() + "]/Титул"), cmt);
+                target.SetDataValue(DataPath.Parse(StatusTipGroupName + "/[" + count.ToString() + "]/Титул"), title);
             }
             DataPath dataPathFromGroup = DataPath.Parse(StatusTipGroupName + "/[" + count.ToString() + "]/Запись");
             foreach (var sd in result.StatusTip)
             {
-                int cou2 = target.AppendEmptyIndexedGroup(dataPathFromGroup);
+                int recordIndex = target.AppendEmptyIndexedGroup(dataPathFromGroup);
 
                 // The record path is built for each entry; for example group 2, record 3 gives
                 // "Файл/Пакет/[2]/Запись/[3]/Значение".
-                string tmpPath = StatusTipGroupName + "/[" + count.ToString() + "]/Запись/[" + cou2 + "]/Значение";
+                string tmpPath = StatusTipGroupName + "/[" + count.ToString() + "]/Запись/[" + recordIndex + "]/Значение";
 
                 // A record whose condition is false stays as an empty indexed group, so record
                 // indexes still follow the StatusTip order.

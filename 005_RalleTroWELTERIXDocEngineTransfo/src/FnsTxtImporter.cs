@@ -265,8 +265,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt
                 foreach (MC.Import.SourceNodeTargetNode targetNodeResult in sourceNode.TargetNode)
 				{
 					string assignedValue = null;
-					string targerPath = targetNodeResult.TargetPath;
-					var targetPath = DataPath.Parse(targerPath);
+					var targetPath = DataPath.Parse(targetNodeResult.TargetPath);
 					if (targetPath.Relative)
 						targetPath = baseTargetPath.Combine((RelativeDataPath)targetPath);
 
