@@ -392,11 +392,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
             if (targetNode.Item is TargetNodeSourceNode)
             {
                 var sourceNode = (TargetNodeSourceNode) targetNode.Item;
-                var file = DataPath.Parse(sourceNode.DataRef);
-                if (file.Relative)
-                    file = baseSourcePath.Combine((RelativeDataPath)file);
+                var dataRef = DataPath.Parse(sourceNode.DataRef);
+                if (dataRef.Relative)
+                    dataRef = baseSourcePath.Combine((RelativeDataPath)dataRef);
                 // установить значение
-                data = source.GetValue(file);
+                data = source.GetValue(dataRef);
                 // As with status tips, the default replaces only a missing value, and an
                 // expression in the default is evaluated against the current source path.
                 if (data == null && targetNode.DefaultValue != null)
@@ -417,10 +417,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
             // With ShouldIgnoreEmptyValues an empty string writes nothing, just like a missing
             // value; otherwise only null is skipped and an empty string still creates an empty
             // element or attribute, which cleaning may remove later if it has no attributes.
-            var ignoreEmptyValues = ShouldIgnoreEmptyValues
+            var hasValueToWrite = ShouldIgnoreEmptyValues
                 ? !string.IsNullOrEmpty(data)
                 : data != null;
-            if (ignoreEmptyValues)
+            if (hasValueToWrite)
             {
                 // выставить регистр букв
                 if (!targetNode.IgnoreCaseCasting)
@@ -607,8 +607,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
             // выбрать или создать промежуточные узлы
             foreach (var component in path.PathComponents)
             {
-                var nodeName = component;
-                currentNode = GetOrCreateElement(xmlDocument, currentNode, nodeName);
+                currentNode = GetOrCreateElement(xmlDocument, currentNode, component);
             }
 
             return currentNode;

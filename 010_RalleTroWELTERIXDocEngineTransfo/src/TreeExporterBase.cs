@@ -76,13 +76,13 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
             TD targetDocument, XmlRepresentation xmlRepresentation,
             TargetArray targetArray, DataPath baseSourcePath, TN baseTargetNode)
         {
-            string temp = targetArray.SourceGroup;
-            if (exporterContext.ExpressionEvaluationNeeded(temp))
+            string sourceGroup = targetArray.SourceGroup;
+            if (exporterContext.ExpressionEvaluationNeeded(sourceGroup))
             {
-                temp = exporterContext.EvaluateExpressions(xmlRepresentation, temp,
+                sourceGroup = exporterContext.EvaluateExpressions(xmlRepresentation, sourceGroup,
                     baseSourcePath);
             }
-            DataPath path = DataPath.Parse(temp);
+            DataPath path = DataPath.Parse(sourceGroup);
 
             if (path.Relative)
             {
@@ -134,11 +134,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
 
             string value = null;
 
-            TargetNodeSourceNode item2 = targetNode.Item as TargetNodeSourceNode;
-            if (item2 != null)
+            TargetNodeSourceNode sourceNode = targetNode.Item as TargetNodeSourceNode;
+            if (sourceNode != null)
             {
 
-                DataPath dataRef = DataPath.Parse(item2.DataRef);
+                DataPath dataRef = DataPath.Parse(sourceNode.DataRef);
 
                 if (dataRef.Relative)
                 {

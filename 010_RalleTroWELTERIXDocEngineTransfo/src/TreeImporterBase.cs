@@ -369,9 +369,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsXml
         protected abstract TN GetNode(TN initialXmlNode, DataPath path);
 
         protected abstract IEnumerable<TN> GetMultipleChildNodes(TN baseArraySourceNode, string nodesPath);
-        protected bool IfTrue(TransformationContext exporterContext, XmlRepresentation source, DataPath baseTargetPath, string condition)
+        protected bool IfTrue(TransformationContext importerContext, XmlRepresentation source, DataPath baseTargetPath, string condition)
         {
-            var outerConditionResult = exporterContext.ExpressionEvaluationNeeded(condition) ? exporterContext.EvaluateExpressions(source, condition, baseTargetPath) : condition;
+            var outerConditionResult = importerContext.ExpressionEvaluationNeeded(condition) ? importerContext.EvaluateExpressions(source, condition, baseTargetPath) : condition;
             // Only a result equal to "true", ignoring case, counts as true; null, empty and any
             // other text count as false.
             return !string.IsNullOrEmpty(outerConditionResult) && outerConditionResult.ToLower().Equals("true");
