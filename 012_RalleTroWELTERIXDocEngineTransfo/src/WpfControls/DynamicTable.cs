@@ -611,9 +611,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls {
             // This follows the same rule as HeaderRowCount, applied to the footer cells.
             get {
                 int maxRow = -1;
-                foreach (StaticTableCell headerCell in _footerCells) {
-                    if (headerCell.Row > maxRow) {
-                        maxRow = headerCell.Row;
+                foreach (StaticTableCell footerCell in _footerCells) {
+                    if (footerCell.Row > maxRow) {
+                        maxRow = footerCell.Row;
                     }
                 }
 

@@ -46,10 +46,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls {
         public DynamicTableCellCollection() {
             // Any add, remove, move, replace or reset raises GeometryChanged, so the owning table
             // rebuilds its grid.
-            CollectionChanged += StaticCellCollection_CollectionChanged;
+            CollectionChanged += DynamicTableCellCollection_CollectionChanged;
         }
 
-        void StaticCellCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
+        void DynamicTableCellCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
             if (_geometryChanged != null) {
                 _geometryChanged(this, null);
             }
