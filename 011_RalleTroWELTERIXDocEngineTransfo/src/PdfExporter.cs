@@ -173,8 +173,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF {
             // A threshold of zero or less writes the PDF in one pass; a positive value renders it
             // in parts of that size that are then merged.
             if (DocEngineConfiguration.Settings.PdfDocumentSplitTreshold <= 0) {
-                IPdfDocumentGenerator pdfDocumentDirectGenerator = new PdfDocumentDirectGenerator();
-                return pdfDocumentDirectGenerator;
+                return new PdfDocumentDirectGenerator();
             }
 
             return new PdfDocumentPartialGenerator(DocEngineConfiguration.Settings.PdfDocumentSplitTreshold);

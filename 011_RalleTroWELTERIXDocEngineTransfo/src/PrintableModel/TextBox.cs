@@ -17,8 +17,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel
 			Paddings = new RectangleF(2, 2, 2, 2);
 			// Both alignments start at -1. Text, Font and FontColor stay unset: null, null and
 			// Color.Empty.
-			TextAlignmentV = -1;
-			TextAlignmentH = -1;
+			TextAlignmentV = TextAlignment.ALIGN_UNDEFINED;
+			TextAlignmentH = TextAlignment.ALIGN_UNDEFINED;
 		}
 		#endregion
 

@@ -49,13 +49,13 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 		}
 
 		/// <summary>
-		/// currentActions holds pending work. esults holds the converted ancestors whose children
+		/// currentActions holds pending work. results holds the converted ancestors whose children
 		/// are still pending, with the root at the bottom.
 		/// </summary>
 		public static IExDependencyObject ConvertAbstractTree(DependencyObject dependencyObject, IXamlToTemplateElementConverterFactory converterFactory)
 		{
 			var currentActions = new Stack<TreeAction>();
-			var esults = new Stack<IExDependencyObject>();
+			var results = new Stack<IExDependencyObject>();
 
 			currentActions.Push(TreeAction.ProcessElement(dependencyObject));
 
@@ -66,16 +66,16 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 				{
 					// This marker is reached after all children of an element have been processed,
 					// and it retires that element as the current parent.
-					esults.Pop();
+					results.Pop();
 					continue;
 				}
 
 				var convertedElement = ConvertElement(current.Element, converterFactory);
 
-				if (esults.Count > 0)
+				if (results.Count > 0)
 				{
-					var parent = esults.Peek();
-					var parent1 = parent as ExFrameworkElement;
+					var parent = results.Peek();
+					var parentElement = parent as ExFrameworkElement;
 					// A converted parent that is not an ExFrameworkElement cannot take children.
 					// This case arises only when its source element has children.
 					if (!(parent is ExFrameworkElement))
@@ -84,24 +84,24 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 							$"Текущи элемнт в целевом дереве не может иметь потомков, хотя исходное дерево может. Исходны элемент: {current} целевой элемент: {parent}");
 					}
 
-					parent1.AddChild(convertedElement);
+					parentElement.AddChild(convertedElement);
 				}
 				else
 				{
 					// The root is pushed here and pushed again if it has children. JustPop removes
 					// only the second copy, which leaves the root for the final Peek.
-					esults.Push(convertedElement);
+					results.Push(convertedElement);
 				}
 
 				bool isFirst = true;
 				// Children are pushed in reverse so they pop, and are added, in logical order. For
 				// a root with children A and B, the stack holds JustPop, B, A, with A on top.
-				// Leaves are never pushed on esults, so they need no JustPop.
+				// Leaves are never pushed on results, so they need no JustPop.
 				foreach (var child in LogicalTreeHelper.GetChildren(current.Element).OfType<DependencyObject>().Reverse())
 				{
 					if (isFirst)
 					{
-						esults.Push(convertedElement);
+						results.Push(convertedElement);
 						currentActions.Push(TreeAction.JustPop());
 						isFirst = false;
 					}
@@ -110,7 +110,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 				}
 			}
 
-			return esults.Peek();
+			return results.Peek();
 		}
 	}
 }

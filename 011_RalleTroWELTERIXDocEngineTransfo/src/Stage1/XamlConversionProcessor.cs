@@ -19,10 +19,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage1
 		{
 			// Read errors are left to _xamlProcessor and errorRegistry. Conversion failures below
 			// throw instead of being registered.
-			var oldMessages = _xamlProcessor.ProcessXamlMetaInfo(printablePages, errorRegistry);
+			var oldPages = _xamlProcessor.ProcessXamlMetaInfo(printablePages, errorRegistry);
 			// ToList converts every page now. A conversion failure in any page therefore surfaces
 			// from this call, and no pages are returned.
-			return oldMessages.Select(ConvertPrintablePage).ToList();
+			return oldPages.Select(ConvertPrintablePage).ToList();
 		}
 
 		private PrintableWpfPage ConvertPrintablePage(OldPrintableWpfPage arg)

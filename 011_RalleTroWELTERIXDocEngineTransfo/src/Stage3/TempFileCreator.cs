@@ -11,8 +11,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
         {
             if (!DocEngineConfiguration.Settings.PdfUseAdaptiveMemoryModel)
             {
-                var fileTempStream = new FileTempStream();
-                return fileTempStream;
+                return new FileTempStream();
             }
             else
             {
