@@ -377,21 +377,21 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
         private void PutGrid(PdfTemplate cb, IGrid g)
         {
             int colCount = g.ColumnDefinitions.Count();
-            var tb = new PdfPTable(colCount);
-            float hf = 0;
+            var pdfPTable = new PdfPTable(colCount);
+            float templateHeight = 0;
             var tmp = cb.CreateTemplate(20, 20);
 
-            tb.TotalWidth = g.Width + g.BorderWidth * 2;
-            tb.DefaultCell.Border = g.Border;
-            tb.DefaultCell.BorderWidth = g.BorderWidth;
-            tb.DefaultCell.BorderColor = new Color(g.BorderColor);
+            pdfPTable.TotalWidth = g.Width + g.BorderWidth * 2;
+            pdfPTable.DefaultCell.Border = g.Border;
+            pdfPTable.DefaultCell.BorderWidth = g.BorderWidth;
+            pdfPTable.DefaultCell.BorderColor = new Color(g.BorderColor);
 
             PdfPCell[] pdfPCellArray;
 
             // The template height is the grid height plus the sum of all row heights.
-            hf = g.Height;
+            templateHeight = g.Height;
             foreach (IGridRow row in g.Rows)
-                hf += row.Height;
+                templateHeight += row.Height;
 
             int rowCtr = 0;
             foreach (IGridRow row in g.Rows)
@@ -401,26 +401,26 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
                 var cellCtr = 0;
                 foreach (IGridCell c in row.Cells)
                 {
-                    var pt1 = new PdfPCell();
+                    var pdfPCell = new PdfPCell();
                     if (c.Colspan > 1)
-                        pt1.SetLeading(100, 100);
+                        pdfPCell.SetLeading(100, 100);
                     
-                    pt1.FixedHeight = row.Height;
-                    pt1.Border = c.Border;
-                    pt1.BorderWidth = c.BorderWidth;
-                    pt1.BorderColor = new Color(c.BorderColor);
+                    pdfPCell.FixedHeight = row.Height;
+                    pdfPCell.Border = c.Border;
+                    pdfPCell.BorderWidth = c.BorderWidth;
+                    pdfPCell.BorderColor = new Color(c.BorderColor);
                     if (c.Filled)
                     {
-                        pt1.BackgroundColor = new Color(c.FillColor);
+                        pdfPCell.BackgroundColor = new Color(c.FillColor);
                     }
                     else
                     {
-                        pt1.BackgroundColor = new Color(System.Drawing.Color.White);
+                        pdfPCell.BackgroundColor = new Color(System.Drawing.Color.White);
                     }
-                    pt1.HorizontalAlignment = Element.ALIGN_LEFT;
-                    pt1.VerticalAlignment = Element.ALIGN_MIDDLE;
-                    pt1.Padding = 1;
-                    pt1.Colspan = c.Colspan;
+                    pdfPCell.HorizontalAlignment = Element.ALIGN_LEFT;
+                    pdfPCell.VerticalAlignment = Element.ALIGN_MIDDLE;
+                    pdfPCell.Padding = 1;
+                    pdfPCell.Colspan = c.Colspan;
 
                     // The point handed to the cell event is the cell's offset: Y sums the heights
                     // of rows up to and including this one, X the widths of preceding columns.
@@ -437,27 +437,27 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
                         point.X += g.ColumnDefinitions.ElementAt(i).Width;
                     }
 
-                    pt1.CellEvent = new CellEventGrid(c.Contents, new System.Drawing.SizeF(
+                    pdfPCell.CellEvent = new CellEventGrid(c.Contents, new System.Drawing.SizeF(
                         g.ColumnDefinitions.ElementAt(cellCtr).Width, row.Height), point, null, this);
 
-                    pdfPCellArray[cellCtr] = pt1;
+                    pdfPCellArray[cellCtr] = pdfPCell;
                     cellCtr++;
                 }
 
-                var pr1 = new PdfPRow(pdfPCellArray);
-                tb.Rows.Add(pr1);
+                var pdfPRow = new PdfPRow(pdfPCellArray);
+                pdfPTable.Rows.Add(pdfPRow);
                 rowCtr++;
             }
 
-            var l = new float[g.ColumnDefinitions.Count()];
+            var columnWidths = new float[g.ColumnDefinitions.Count()];
 
             for (int i = 0; i < colCount; i++)
-                l[i] = g.ColumnDefinitions.ElementAt(i).Width / tb.TotalWidth * 100; // CELL WIDTH
-            tb.SetWidths(l);
-            tb.WidthPercentage = 100;
-            tmp.Width = tb.TotalWidth;
-            tmp.Height = hf;
-            tb.WriteSelectedRows(0, -1, 0, tmp.Height, tmp);
+                columnWidths[i] = g.ColumnDefinitions.ElementAt(i).Width / pdfPTable.TotalWidth * 100; // CELL WIDTH
+            pdfPTable.SetWidths(columnWidths);
+            pdfPTable.WidthPercentage = 100;
+            tmp.Width = pdfPTable.TotalWidth;
+            tmp.Height = templateHeight;
+            pdfPTable.WriteSelectedRows(0, -1, 0, tmp.Height, tmp);
 
 
             var img = Image.GetInstance(tmp);
@@ -489,7 +489,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
         private static Image CreateImageForBarCode(PdfTemplate pdfTemplate, IEanBarCode printableModelBarCode)
         {
             // EAN8 and EAN13 models map to their code types; any other barcode gets code type 0.
-            var bcm = new BarcodeEan()
+            var barcode = new BarcodeEan()
                           {
                               CodeType = printableModelBarCode is IEan8BarCode
                                              ? Barcode.EAN8
@@ -498,7 +498,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3
                               Code = printableModelBarCode.Value
                           };
 
-            Image img = bcm.CreateImageWithBarcode(pdfTemplate, new Color(printableModelBarCode.BarColor),
+            Image img = barcode.CreateImageWithBarcode(pdfTemplate, new Color(printableModelBarCode.BarColor),
                 new Color(printableModelBarCode.TextColor));
 
             if (printableModelBarCode.RotationDegree != 0)
