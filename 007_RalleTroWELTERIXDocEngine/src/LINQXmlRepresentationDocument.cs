@@ -113,8 +113,7 @@ namespace RalleTro.WELTERIX.DocEngine
         public bool TryGetValue(DataPath path, out string value)
         {
             value = GetValue(path);
-            bool result = value != null;
-            return result;
+            return value != null;
         }
 
         public bool HasPath(DataPath path)
@@ -182,7 +181,7 @@ namespace RalleTro.WELTERIX.DocEngine
         {
             XElement groupContent = GetOrCreateXElement(path, false);
             IEnumerable<XElement> children = groupContent.Elements();
-            int maxIndex = !children.Any() ? 0 : children.Select(e => IndexedGroupUtils.GetIndexFromName(e.FirstAttribute.Value.ToString())).Max() + 1;
+            int maxIndex = !children.Any() ? 0 : children.Select(e => IndexedGroupUtils.GetIndexFromName(e.FirstAttribute.Value)).Max() + 1;
             var groupElmn = new XElement(GroupConst);
 
             groupElmn.SetAttributeValue(NameConst, IndexedGroupUtils.BuildIndexedName(maxIndex));
@@ -229,7 +228,7 @@ namespace RalleTro.WELTERIX.DocEngine
 
             // Like AppendEmptyIndexedGroup, the new index is max + 1, so the copy always goes to
             // the end.
-            int maxIndex = parentGroup.Elements().Select(e => IndexedGroupUtils.GetIndexFromName(e.FirstAttribute.Value.ToString())).Max() + 1;
+            int maxIndex = parentGroup.Elements().Select(e => IndexedGroupUtils.GetIndexFromName(e.FirstAttribute.Value)).Max() + 1;
 
             var newGroup = new XElement(sourseGroup);
             newGroup.SetAttributeValue(NameConst, IndexedGroupUtils.BuildIndexedName(maxIndex));

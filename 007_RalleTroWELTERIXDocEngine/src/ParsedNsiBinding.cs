@@ -57,13 +57,13 @@ namespace RalleTro.WELTERIX.DocEngine
             }
 
             // Only the first two comma-separated names are used; further names are ignored.
-            string[] dataColumnNameAndTextColumnName = bindingArray[1].Split(new char[] { ',' });
+            string[] columnNames = bindingArray[1].Split(new char[] { ',' });
 
-            if (dataColumnNameAndTextColumnName.Length > 1)
+            if (columnNames.Length > 1)
             {
                 // Order matters: the first name is the text column and the second is the data
                 // column.
-                return new ParsedNsiBinding(bindingArray[0], dataColumnNameAndTextColumnName[1], dataColumnNameAndTextColumnName[0]);
+                return new ParsedNsiBinding(bindingArray[0], columnNames[1], columnNames[0]);
             }
             else
             {

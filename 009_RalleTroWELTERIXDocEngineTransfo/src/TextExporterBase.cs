@@ -59,10 +59,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation
 		    // CreateDefaultExpressionFactoryProvider is passed as the fallback.
 		    var providerFactory = ExpressionFactoryProviderFactory.GetInstance();
 
-            var expressionFactoryProvider =
-                providerFactory.GetProvider(CreateDefaultExpressionFactoryProvider);
-
-		    return expressionFactoryProvider;
+            return providerFactory.GetProvider(CreateDefaultExpressionFactoryProvider);
 		}
     }
 }

@@ -39,10 +39,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation
             // Same lookup as in TextExporterBase, using this class's fallback.
             var providerFactory = ExpressionFactoryProviderFactory.GetInstance();
 
-            var expressionFactoryProvider = 
-                providerFactory.GetProvider(CreateDefaultExpressionFactoryProvider);
-
-            return expressionFactoryProvider;
+            return providerFactory.GetProvider(CreateDefaultExpressionFactoryProvider);
         }
         
 		/// <summary>
