@@ -90,7 +90,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             Size sizeOnFirstPage = dynamicLocationData.ApplyDynamicLocation ? dynamicLocationData.DynamicSize : geometryInfoWPFCtrl.PrintableSize;
             Size sizeOnAdditionalPage = dynamicTable.PrintableSizeOnAdditionalPage;
 
-            int additonalRowsCountAfterCorrecting = 0;
+            int nextIterationIndex = 0;
 
             // In full-export mode, if all rows plus header and footer do not fit the first page,
             // the first page is left empty (0 rows) and layout restarts as if on an additional
@@ -108,8 +108,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                     split = true;
                     sizeOnFirstPage = sizeOnAdditionalPage;
                     startPoint = startPointOnAddPage;
-                    rowsCountOnIteration.Add(additonalRowsCountAfterCorrecting,new IterationRowsInfo(0,0));
-                    additonalRowsCountAfterCorrecting++;
+                    rowsCountOnIteration.Add(nextIterationIndex,new IterationRowsInfo(0,0));
+                    nextIterationIndex++;
                 }
             }
             else if (dynamicLocationData.ApplyDynamicLocation && headerHeight > sizeOnFirstPage.Height)      // заголовка ДинамТаблицы не хватает на первой странице
@@ -117,8 +117,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                 split = true;
                 sizeOnFirstPage = new Size(sizeOnAdditionalPage.Width, sizeOnAdditionalPage.Height);
                 startPoint = startPointOnAddPage;
-                rowsCountOnIteration.Add(additonalRowsCountAfterCorrecting, new IterationRowsInfo(0, 0));
-                additonalRowsCountAfterCorrecting++;
+                rowsCountOnIteration.Add(nextIterationIndex, new IterationRowsInfo(0, 0));
+                nextIterationIndex++;
             }
             else if (dynamicLocationData.ApplyDynamicLocation)
             {
@@ -166,8 +166,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                                                        dynamicTable.PrintableDefaultRowHeight, currentIterationLastRowIndex, totalRowsCount, dynamicRowsMap);
 
             currentIterationLastRowIndex += firstIterationRowsInfo.DynamicRowsCount;
-            rowsCountOnIteration.Add(additonalRowsCountAfterCorrecting, firstIterationRowsInfo);
-            additonalRowsCountAfterCorrecting++;
+            rowsCountOnIteration.Add(nextIterationIndex, firstIterationRowsInfo);
+            nextIterationIndex++;
             // если на первой странице разместили не все строки, будем проверять вторую
             while (currentIterationLastRowIndex < totalRowsCount)
             {
@@ -183,8 +183,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                     return new DynamicTableExportInfo(totalRowsCount, new Dictionary<int, IterationRowsInfo>());
                 }
 
-                rowsCountOnIteration.Add(additonalRowsCountAfterCorrecting, additionalRowsInfo);
-                additonalRowsCountAfterCorrecting++;
+                rowsCountOnIteration.Add(nextIterationIndex, additionalRowsInfo);
+                nextIterationIndex++;
 
                 currentIterationLastRowIndex += additionalRowsInfo.DynamicRowsCount;
             }
@@ -561,17 +561,17 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             return new DynamicTableExportInfo(totalRowsCount, rowsCountOnIteration, split);
         }
 
-        private double GetFooterRowPrintableHeight(IDynamicTable dynamicTable, int cellIndex)
+        private double GetFooterRowPrintableHeight(IDynamicTable dynamicTable, int rowIndex)
         {
-            return GetStaticPartPrintableHeight(dynamicTable.FooterCells, dynamicTable.FooterRows, cellIndex);
+            return GetStaticPartPrintableHeight(dynamicTable.FooterCells, dynamicTable.FooterRows, rowIndex);
         }
 
-        private double GetHeaderRowPrintableHeight(IDynamicTable dynamicTable, int cellIndex)
+        private double GetHeaderRowPrintableHeight(IDynamicTable dynamicTable, int rowIndex)
         {
-            return GetStaticPartPrintableHeight(dynamicTable.HeaderCells, dynamicTable.HeaderRows, cellIndex);
+            return GetStaticPartPrintableHeight(dynamicTable.HeaderCells, dynamicTable.HeaderRows, rowIndex);
         }
 
-        private double GetStaticPartPrintableHeight(StaticCellCollection staticCells, StaticRowCollection staticRows, int cellIndex)
+        private double GetStaticPartPrintableHeight(StaticCellCollection staticCells, StaticRowCollection staticRows, int rowIndex)
         {
             // Row span is the largest span among cells starting in this row; a row with no cells
             // counts as span 1.
@@ -579,7 +579,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
 
             foreach (StaticTableCell constCell in staticCells)
             {
-                if (constCell.Row == cellIndex && constCell.RowSpan > rowSpan)
+                if (constCell.Row == rowIndex && constCell.RowSpan > rowSpan)
                 {
                     rowSpan = constCell.RowSpan;
                 }
@@ -589,7 +589,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
 
             // Assumes the span stays inside staticRows; a span past the last row would index out
             // of range.
-            for (int i = cellIndex; i < cellIndex + rowSpan; i++)
+            for (int i = rowIndex; i < rowIndex + rowSpan; i++)
             {
                 result += staticRows[i].PrintableHeight;
             }

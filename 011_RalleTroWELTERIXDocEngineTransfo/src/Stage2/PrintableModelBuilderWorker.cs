@@ -396,7 +396,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             foreach (UIElement childControl in children.OfType<UIElement>())
             {
                 DataPath currentPath = dataPath;
-                bool skipNewLogicalTreeIteration = true;
+                bool walkChildren = true;
                 if (globalIterationState.ProcessOnlyRepeatableElements)
                 {
                     IDocEnginePrintableWpfControl documentEngineParametrizadedControl = childControl as IDocEnginePrintableWpfControl;
@@ -455,12 +455,12 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                     if (childControl is IDynamicTable)
                     {
                         ProcessDynamicTable(parentPrintableElements, childControl, currentPath, globalIterationState, dynamicLocationData, dataExtractor);
-                        skipNewLogicalTreeIteration = false;
+                        walkChildren = false;
                     }
                     else if (childControl is IStaticTable)
                     {
                         ProcessStaticTable(parentPrintableElements, childControl, currentPath, globalIterationState, dynamicLocationData, dataExtractor);
-                        skipNewLogicalTreeIteration = false;
+                        walkChildren = false;
                     }
                     else if (childControl is DocEngineWpfContainer)
                     {
@@ -470,7 +470,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                         DynamicLocationQualifier.SetContainerMaxCoords(container);
                         ProcessContainer(parentPrintableElements, container, currentPath, globalIterationState, dynamicLocationData, dataExtractor);
                         DynamicLocationQualifier.ClearContainerMaxCoords();
-                        skipNewLogicalTreeIteration = false;
+                        walkChildren = false;
                     }
                     else if (childControl is IDocEnginePrintableWpfControl)
                     {
@@ -481,7 +481,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                     // their children walked here.
                     if (childControl != null)
                     {
-                        if (skipNewLogicalTreeIteration)
+                        if (walkChildren)
                         {
                             ProcessLogicalTree(parentPrintableElements, childControl, currentPath, globalIterationState, null, dataExtractor);
                         }
@@ -699,7 +699,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             }
             Point modifiedLocation;
             Size modifiedSize;
-            int startIndex, finishIndex;
+            int startIndex, partRowCount;
 
             bool processOnlyRepeatableElements = globalIterationState.ProcessOnlyRepeatableElements;
             string guid = element.GetValue(FrameworkElement.NameProperty) as string;
@@ -782,7 +782,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
 
             // When static rows are split separately, some iterations carry no dynamic rows;
             // otherwise every iteration prints rows.
-            bool exportRowForStaticHeaders = !dynamicTable.AllowSeparateStaticRows || dynamicTableExportInfo.ExportDynamicRows(elementIterationState.IterationIndex);
+            bool exportDynamicRows = !dynamicTable.AllowSeparateStaticRows || dynamicTableExportInfo.ExportDynamicRows(elementIterationState.IterationIndex);
             
             //динамические строки
 
@@ -806,21 +806,21 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                 startIndex = 0;
                 // With no data rows the first part prints only header and footer, placed where the
                 // table is declared.
-                finishIndex = rowsCount > 0 ? dynamicTableExportInfo.FirstIterationDynamicRowsCount : 0;
+                partRowCount = rowsCount > 0 ? dynamicTableExportInfo.FirstIterationDynamicRowsCount : 0;
             }
             else if (elementIterationState.IterationIndex == 1 && dynamicTableExportInfo.UseSecondPageAsFirst)
             {
                 modifiedLocation = dynamicTable.PrintableLocationOnAdditionalPage;
                 modifiedSize = new Size(dynamicTable.PrintableSizeOnAdditionalPage.Width, 0);
                 startIndex = 0;
-                finishIndex = rowsCount > 0 ? dynamicTableExportInfo.GetDynamicRowCountOnIteration(elementIterationState.IterationIndex) : 0;
+                partRowCount = rowsCount > 0 ? dynamicTableExportInfo.GetDynamicRowCountOnIteration(elementIterationState.IterationIndex) : 0;
             }
             else
             {
                 modifiedLocation = dynamicTable.PrintableLocationOnAdditionalPage;
                 modifiedSize = new Size(dynamicTable.PrintableSizeOnAdditionalPage.Width, 0);
                 startIndex = dynamicTableExportInfo.CurrentIterationStartRowIndex;
-                finishIndex = rowsCount > 0 ? dynamicTableExportInfo.GetDynamicRowCountOnIteration(elementIterationState.IterationIndex) : 0;
+                partRowCount = rowsCount > 0 ? dynamicTableExportInfo.GetDynamicRowCountOnIteration(elementIterationState.IterationIndex) : 0;
                 headerProcessingIsRequired = dynamicTable.AllowSeparateStaticRows ?
                     dynamicTableExportInfo.ExportHeaderRows(elementIterationState.IterationIndex) : headerProcessingIsRequired && dynamicTable.RepeatHeader;
             }
@@ -904,20 +904,20 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             
             // With separate static rows, a part may carry only header or footer rows, in which
             // case no dynamic rows are printed.
-            if (exportRowForStaticHeaders && finishIndex > 0)
+            if (exportDynamicRows && partRowCount > 0)
             {
                 // Clamps the row count to the remaining data. Example: 25 rows, start 20 and 10
                 // per page gives 5 rows on this part.
-                if (startIndex + finishIndex > rowsCount)
+                if (startIndex + partRowCount > rowsCount)
                 {
-                    finishIndex = rowsCount - startIndex;
+                    partRowCount = rowsCount - startIndex;
                 }
-                if (finishIndex > 0)
+                if (partRowCount > 0)
                 {
-                    Grid table = PdfTableCreator.CreateDynamicTablePart(element, finishIndex, startIndex, modifiedLocation,
+                    Grid table = PdfTableCreator.CreateDynamicTablePart(element, partRowCount, startIndex, modifiedLocation,
                                                                         modifiedSize, columnMap, rowMap);
                     int counter = 0;
-                    while (counter < finishIndex)
+                    while (counter < partRowCount)
                     {
                         DataPath indexedDataPath = BoundToUtil.GetIndexedPath(dataPath, startIndex);
                         
@@ -990,7 +990,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             }
             // Records how many rows this part actually printed, after clamping to the data, so
             // later iterations start from the right place.
-            elementIterationState.RealPreIterationLoadedRowsCount = finishIndex;
+            elementIterationState.RealPreIterationLoadedRowsCount = partRowCount;
             #endregion
             #region Показать выгружаемые фиксированные строки подвала таблицы
             // Without separate static rows the footer prints only on the final iteration once no

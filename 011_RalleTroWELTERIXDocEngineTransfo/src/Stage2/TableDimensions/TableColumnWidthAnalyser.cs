@@ -359,14 +359,14 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 			// One body cell template per column is measured against each child data path, so the
 			// minimum covers the widest value of any child. With zero children the body adds
 			// nothing.
-			int cardComplectQuantity = this.DataExtractor.GetChildCount(absoluteDataPath);
-			for (int i = 0; i < cardComplectQuantity; i++)
+			int rowsCount = this.DataExtractor.GetChildCount(absoluteDataPath);
+			for (int i = 0; i < rowsCount; i++)
 			{
-				DataPath cableJournalTableDataPath = BoundToUtil.GetIndexedPath(absoluteDataPath, i);
+				DataPath rowDataPath = BoundToUtil.GetIndexedPath(absoluteDataPath, i);
 				DocEngineWpfContainer cell = dynamicTable.GetCell(columnIndex);
 				if (cell != null)
 				{
-					double minWidth = cellContentAnalyser.GetMinimalPossibleCellWidth(cell, cableJournalTableDataPath, _fontModificationValue);
+					double minWidth = cellContentAnalyser.GetMinimalPossibleCellWidth(cell, rowDataPath, _fontModificationValue);
 					minWidth = minWidth + padding;
 					if (maxWidth < minWidth)
 						maxWidth = minWidth;
