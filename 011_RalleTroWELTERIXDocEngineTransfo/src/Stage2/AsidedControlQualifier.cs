@@ -11,10 +11,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
 		/// <param name="BoundTo">Значение параметра BoundTo#asided-контрола.</param>
 		static internal bool IsAsidedControl(string BoundTo)
 		{
-			var p = "@DocumentPagesCount";
-
 			// Ordinal, case-sensitive search anywhere in the text. A null BoundTo throws.
-			if (BoundTo.Contains(p))
+			if (BoundTo.Contains(Constants.PrintableModelBuilderCommands.GetDocumentPagesCount))
 			{
 				return true;
 			}

@@ -173,8 +173,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
         {
             if (string.IsNullOrEmpty(value))
                 return true;
-            string boundTo = value;
-            string sectionValue = GetValue(boundTo,basePath == null ? DataPath.RootPath : basePath);
+            string sectionValue = GetValue(value,basePath == null ? DataPath.RootPath : basePath);
             try
             {
                 return Convert.ToBoolean(sectionValue);

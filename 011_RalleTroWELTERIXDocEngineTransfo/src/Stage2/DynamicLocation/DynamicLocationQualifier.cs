@@ -150,10 +150,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation
             // example, a table with Y 100 and height 500 that starts at 320 gets 280.
             if (flexibleLocationInfo is IDynamicTable)
             {
-                Size pageSize = (flexibleLocationInfo as IPrintableGeometryInfo).PrintableSize;
-                Point pageLocation = (flexibleLocationInfo as IPrintableGeometryInfo).PrintableLocation;
-                double reserveHeight = pageLocation.Y + pageSize.Height;
-                double residualHeight = reserveHeight - dynamicLocationPoint.Y;
+                Size tableSize = (flexibleLocationInfo as IPrintableGeometryInfo).PrintableSize;
+                Point tableLocation = (flexibleLocationInfo as IPrintableGeometryInfo).PrintableLocation;
+                double tableBottom = tableLocation.Y + tableSize.Height;
+                double residualHeight = tableBottom - dynamicLocationPoint.Y;
 
                 // When no height remains, the table moves to a new page and takes the location and
                 // size set for the additional page.
@@ -167,7 +167,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation
                 else
                 {
                     createAdditionalPage = false;
-                    dynamicSize = new Size(pageSize.Width, residualHeight);
+                    dynamicSize = new Size(tableSize.Width, residualHeight);
                 }
             }
 

@@ -32,7 +32,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 		{
 			IList<IPrintableElement> result = new List<IPrintableElement>();
 			
-			Date propertiesFromDepObj = (Date)xamlControl;
+			Date dateControl = (Date)xamlControl;
 			IPrintableGeometryInfo printableGeometry = (IPrintableGeometryInfo)xamlControl;
 
 			Point point = dynamicLocationData.ApplyDynamicLocation ? dynamicLocationData.DynamicLocation : printableGeometry.PrintableLocation;
@@ -57,9 +57,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 			result.Add(PdfFixedTextCreator.CreateFixedTextBoxLine(xamlControl, day, point));
 			// Each part advances by its own cell count times the cell width plus the gap, e.g. 2
 			// cells of 10 plus a gap of 4 moves by 24.
-			point.X = point.X + (propertiesFromDepObj.PrintableCellSize.Width * day.Length + propertiesFromDepObj.PrintableDateComponentHorizontalGap);
+			point.X = point.X + (dateControl.PrintableCellSize.Width * day.Length + dateControl.PrintableDateComponentHorizontalGap);
 			result.Add(PdfFixedTextCreator.CreateFixedTextBoxLine(xamlControl, month, point));
-			point.X = point.X + (propertiesFromDepObj.PrintableCellSize.Width * month.Length + propertiesFromDepObj.PrintableDateComponentHorizontalGap);
+			point.X = point.X + (dateControl.PrintableCellSize.Width * month.Length + dateControl.PrintableDateComponentHorizontalGap);
 			result.Add(PdfFixedTextCreator.CreateFixedTextBoxLine(xamlControl, year, point));
 			
 			return result;
@@ -73,8 +73,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 				return new string(' ', 2);
 			}
 
-			string result = data.Substring(8, 2);
-			return result;
+			return data.Substring(8, 2);
 		}
 
 		string GetMonth(string data)
@@ -83,8 +82,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 			{
 				return new string(' ', 2);
 			}
-			string result = data.Substring(5, 2);
-			return result;
+			return data.Substring(5, 2);
 		}
 
 		string GetYear(string data)
@@ -94,8 +92,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 				return new string(' ', 4);
 			}
 
-			string result = data.Substring(0, 4);
-			return result;
+			return data.Substring(0, 4);
 		}
 	}
 }

@@ -77,8 +77,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 
                 PdfTableColumnCollectionCreator.CreateDynamicColumns(grid, dynamicTableControl.PrintableColumns, tableColumnsMap);
 
-                var mapRowCount = rowCount;
-                PdfTableRowCollectionCreator.CreateDynamicRows(grid, rowCount, mapRowCount, (float)dynamicTableControl.PrintableDefaultRowHeight, null, null, tableRowsMap, startRowInMap);
+                PdfTableRowCollectionCreator.CreateDynamicRows(grid, rowCount, rowCount, (float)dynamicTableControl.PrintableDefaultRowHeight, null, null, tableRowsMap, startRowInMap);
 
                 // The top is moved down by one default row height for every created row,
                 // regardless of the rows' actual heights. For example, 4 rows at 20 each shift the

@@ -38,14 +38,14 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
       {
         // The differences are added to the laid-out size, so a negative difference shrinks the
         // field.
-        var widthDiff = ipgi.PrintableSize.Width + textBoxDynamicModification.WidthDifference;
+        var width = ipgi.PrintableSize.Width + textBoxDynamicModification.WidthDifference;
         // A non-positive result is clamped to 0.001 so the element keeps a small positive size;
         // e.g. width 20 with difference -25 gives 0.001.
-        widthDiff = widthDiff <= 0 ? 0.001 : widthDiff;
-        var heightDiff = ipgi.PrintableSize.Height + textBoxDynamicModification.HeightDifference;
-        heightDiff = heightDiff <= 0 ? 0.001 : heightDiff;
+        width = width <= 0 ? 0.001 : width;
+        var height = ipgi.PrintableSize.Height + textBoxDynamicModification.HeightDifference;
+        height = height <= 0 ? 0.001 : height;
 
-        resSize = new Size(widthDiff, heightDiff);
+        resSize = new Size(width, height);
       }
       else
       {
@@ -160,7 +160,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 
       elements.Add(textBox);
 
-      var borderThickness = TransformationHelper.GetBorder(xamlControl.BorderThickness);
+      var borderType = TransformationHelper.GetBorder(xamlControl.BorderThickness);
       var printableBorderWidth = TransformationHelper.GetBorderWidth(xamlControl.BorderThickness);
       const double borderMargin = 2;
 
@@ -174,11 +174,11 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
                                               location.Y - (printableBorderWidth + (borderMargin / 2)));
 
 
-      if (borderThickness != 0)
+      if (borderType != 0)
       {
         elements.Add(PdfRectangleCreator.CreateBorder(printableBorderLocation,
                                                       printableBorderSize,
-                                                      borderThickness,
+                                                      borderType,
                                                       printableBorderWidth));
       }
 

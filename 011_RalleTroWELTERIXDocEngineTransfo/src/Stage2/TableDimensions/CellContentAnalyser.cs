@@ -115,16 +115,16 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 
                     return;
                 }
-                controlWidth = ((DocEnginePrintableWpfControl)textBox).PrintableSize.Width;
+                controlWidth = textBox.PrintableSize.Width;
             }
             else
             {
-                var fixedText = FindStaticTextInCell(cell);
-                if (fixedText != null)
+                var staticText = FindStaticTextInCell(cell);
+                if (staticText != null)
                 {
-                    font = _pdfFontCreator.CreateFont(fixedText);
-                    data = fixedText.Value;
-                    controlWidth = ((DocEnginePrintableWpfControl)fixedText).PrintableSize.Width;
+                    font = _pdfFontCreator.CreateFont(staticText);
+                    data = staticText.Value;
+                    controlWidth = staticText.PrintableSize.Width;
                 }
             }
             if (font != null)
