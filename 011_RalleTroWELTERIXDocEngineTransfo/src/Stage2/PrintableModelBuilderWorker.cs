@@ -1074,7 +1074,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             {
                 // The common border spans from the table's original start point to the total
                 // height built so far, covering header, rows and footer.
-                parentPrintableElements.Add(PdfRectangleCreator.CreateBorder(location, modifiedSize, 15, (float)dynamicTable.PrintableCommonBorderWidth));
+                parentPrintableElements.Add(PdfRectangleCreator.CreateBorder(location, modifiedSize, BorderType.BOX, (float)dynamicTable.PrintableCommonBorderWidth));
             }
 
             
@@ -1177,7 +1177,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
                 }
                 // The border starts at the same location as the cells, including a dynamic
                 // location applied above.
-                IPrintableElement border = PdfRectangleCreator.CreateBorder(location, new Size(width, height), 15, (float)staticTable.PrintableCommonBorderWidth);
+                IPrintableElement border = PdfRectangleCreator.CreateBorder(location, new Size(width, height), BorderType.BOX, (float)staticTable.PrintableCommonBorderWidth);
                 parentPrintableElements.Add(border);
             }
             

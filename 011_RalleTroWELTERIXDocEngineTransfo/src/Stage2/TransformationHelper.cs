@@ -107,19 +107,19 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2 {
         public static int GetBorder(System.Windows.Thickness thickness) {
             int border = 0;
             if (thickness.Bottom > 0) {
-                border += 2;
+                border += BorderType.BOTTOM_BORDER;
             }
 
             if (thickness.Left > 0) {
-                border += 4;
+                border += BorderType.LEFT_BORDER;
             }
 
             if (thickness.Top > 0) {
-                border += 1;
+                border += BorderType.TOP_BORDER;
             }
 
             if (thickness.Right > 0) {
-                border += 8;
+                border += BorderType.RIGHT_BORDER;
             }
             return border;
         }

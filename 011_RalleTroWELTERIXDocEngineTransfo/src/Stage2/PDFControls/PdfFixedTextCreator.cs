@@ -88,10 +88,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
         {
             var text = new PrintableModel.FixedTextBox
             {
-                Border = 15,
+                Border = BorderType.BOX,
                 BorderColor = Color.Black,
                 BorderWidth = 0,
-                CellBorder = 15,
+                CellBorder = BorderType.BOX,
                 CellBorderColor = TransformationHelper.GetColor(null),
             };
 
@@ -130,8 +130,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
             text.RotationDegree = 0;
             text.SurroundColor = Color.White;
             text.Text = data;
-            text.TextAlignmentH = 1;
-            text.TextAlignmentV = 5;
+            text.TextAlignmentH = PrintableModel.TextAlignment.ALIGN_CENTER;
+            text.TextAlignmentV = PrintableModel.TextAlignment.ALIGN_MIDDLE;
             return text;
         }
 

@@ -33,7 +33,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
             // example, location (10, 20) and size (100, 0) give Start (10, 20) and End (110, 20).
             var line = new PrintableModel.Line
             {
-                Border = 15,
+                Border = BorderType.BOX,
                 Start = new PointF((float)location.X, (float)location.Y),
                 End = new PointF((float)(location.X + size.Width), (float)(location.Y + size.Height)),
                 Height = 0,

@@ -43,10 +43,10 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 
             if (filled)
             {
-                // A filled rectangle gets a separate border outline of type 15 on top of it. The
+                // A filled rectangle gets a separate BOX border outline on top of it. The
                 // outline reuses the rectangle's border width but uses the default colour from
                 // GetColor(null).
-                elements.Add(CreateBorder(location, printableElement.PrintableSize, 15, rectangleInfo.BorderWidth));
+                elements.Add(CreateBorder(location, printableElement.PrintableSize, BorderType.BOX, rectangleInfo.BorderWidth));
             }
 
             return elements;

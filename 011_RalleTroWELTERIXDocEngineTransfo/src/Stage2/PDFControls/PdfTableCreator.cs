@@ -36,9 +36,9 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
 
         internal Grid CreateSimpleTable(Point location, Size size)
         {
-            // Border type 15 gives the simple table its full outline; the container passes 0
+            // The BOX border gives the simple table its full outline; the container passes 0
             // instead for no border.
-            return CreateSimpleTable(location, size, 15);
+            return CreateSimpleTable(location, size, BorderType.BOX);
         }
 
         private Grid CreateSimpleTable(Point location, Size size, int borderType)

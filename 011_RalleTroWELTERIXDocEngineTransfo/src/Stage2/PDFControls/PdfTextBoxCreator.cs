@@ -72,7 +72,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls
             // The difference is subtracted: font 10 with difference 2 gives 8.
             var size = textBox.Font.Size - (float)textBoxDynamicModification.FontSizeDifference;
             // Font size never drops below 1 point, even for large differences.
-            size = System.Math.Max(size, 1.0f);
+            size = System.Math.Max(size, TextMeasurer.MinFontSize);
             var f = Font.ChangeSize(textBox.Font, size);
             // The resized font is registered before it is assigned so the creator knows every font
             // a text element uses.
