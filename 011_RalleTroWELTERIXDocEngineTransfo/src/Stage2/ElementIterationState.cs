@@ -9,7 +9,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
     internal class ElementIterationState
     {
         /// <summary>
-        /// #3 Текущая итерация вывода для поля.
+        /// Текущая итерация вывода для поля.
         /// </summary>
         public int IterationIndex;
 
@@ -20,7 +20,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
         public int RealPreIterationLoadedRowsCount;
 
         /// <summary>
-        /// #3 Количество итераций для поля.
+        /// Количество итераций для поля.
         /// </summary>
         public int IterationCount = 1;
 
@@ -56,7 +56,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
         }
 
         /// <summary>
-        /// #4 Отображенны все поля итераций для поля.
+        /// Отображенны все поля итераций для поля.
         /// </summary>
         public bool UnloadIsComplete
         {
@@ -65,7 +65,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
         }
 
         /// <summary>
-        /// #3 Количество оставшихся итераций для поля.
+        /// Количество оставшихся итераций для поля.
         /// </summary>
         public int ReminedIterationCount
         {
@@ -73,7 +73,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
         }
 
         /// <summary>
-        /// #5 Есть ли еще итерации вывода для поля.
+        /// Есть ли еще итерации вывода для поля.
         /// </summary>
         public bool DoNextIteration
         {

@@ -15,17 +15,17 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
         internal MultiplyElementsDataCache MultiplyElementsDataCache = new MultiplyElementsDataCache();
 
         /// <summary>
-        /// #2 Текущий уровень крнатной вывода. Растет по мере создания таблиц (DynamicTable).
+        /// Текущий уровень крнатной вывода. Растет по мере создания таблиц (DynamicTable).
         /// </summary>
         internal int CurrentIterationMultiplicityLevel = 1;
 
         /// <summary>
-        /// #2 Текущий уровень крнатной вывода. Растет по мере создания таблиц (DynamicTable).
+        /// Текущий уровень крнатной вывода. Растет по мере создания таблиц (DynamicTable).
         /// </summary>
         internal int DynamicTableMultiplicityLevel;
 
         /// <summary>
-        /// #1 Количество оставшихся итераций вывода.
+        /// Количество оставшихся итераций вывода.
         /// </summary>
         internal int ReminedIterationCount = 1;
 
