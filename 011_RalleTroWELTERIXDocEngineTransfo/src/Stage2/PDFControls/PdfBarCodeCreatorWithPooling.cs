@@ -3,7 +3,6 @@ using iTextSharp.text.pdf;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.PrintableModel;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.WpfControls;
 using RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage3;
-using System.Collections.Generic;
 
 namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls {
     class PdfBarCodeCreatorWithPooling : IPdfBarCodeCreator
@@ -11,8 +10,6 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls {
         private readonly IPdfBarCodeCreator _baseCreator;
 
         private readonly ObjectsStorage<System.Windows.Controls.Control, IEanBarCode> _storage = new ObjectsStorage<System.Windows.Controls.Control, IEanBarCode>();
-
-        private readonly Dictionary<System.Windows.Controls.Control, string> _storedValues = new Dictionary<System.Windows.Controls.Control, string>();
 
 
         public PdfBarCodeCreatorWithPooling(IPdfBarCodeCreator baseCreator) {
@@ -30,12 +27,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls {
                 if (result == null) {
                     result = _baseCreator.CreatePrintableElement(xamlControl, barcodeValue, dynamicLocationData);
                     _storage.AddObject(xamlControl, result);
-                    _storedValues[xamlControl] = barcodeValue;
-                } else {
-                    string storedValue;
-                    if (!_storedValues.TryGetValue(xamlControl, out storedValue) || !string.Equals(storedValue, barcodeValue)) {
-                        result = null;
-                    }
+                } else if (!string.Equals(result.Value, barcodeValue)) {
+                    result = null;
                 }
             }
             
