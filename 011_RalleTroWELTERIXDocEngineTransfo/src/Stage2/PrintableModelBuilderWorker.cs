@@ -582,7 +582,12 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2
             }
             else if (element is BarCode)
             {
-                parentPrintableElements.Add(PdfBarCodeCreator.CreatePrintableElement(element, data, dynamicLocationData));
+                // A value that makes no EAN barcode gives null, so nothing is drawn for it.
+                var barCode = PdfBarCodeCreator.CreatePrintableElement(element, data, dynamicLocationData);
+                if (barCode != null)
+                {
+                    parentPrintableElements.Add(barCode);
+                }
             }
             else if (element is WpfControls.QrCode && !string.IsNullOrEmpty(data))
             {

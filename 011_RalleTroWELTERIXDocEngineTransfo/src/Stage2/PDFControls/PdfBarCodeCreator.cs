@@ -21,12 +21,12 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls {
         /// </summary>
         /// <param name="xamlControl">Control</param>
         /// <param name="barcodeValue">Значение штрих-кода</param>
-        /// <returns>Объект EAN-штрих-код</returns>
+        /// <returns>Объект EAN-штрих-код, или null, если длина значения не 8 и не 13</returns>
         public IEanBarCode CreatePrintableElement(System.Windows.Controls.Control xamlControl, string barcodeValue, RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.DynamicLocation.IElementDynamicLocationData dynamicLocationData) {
             EanBarCode pdfBarCode = null;
 
-            // Only values of 8 or 13 characters give a barcode; any other length leaves it null,
-            // and the code below throws.
+            // Only values of 8 or 13 characters give a barcode; for any other length nothing is
+            // drawn.
             switch (barcodeValue.Length) {
                 case 8:
                     pdfBarCode = new Ean8BarCode();
@@ -34,6 +34,8 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.PDFControls {
                 case 13:
                     pdfBarCode = new Ean13BarCode();
                     break;
+                default:
+                    return null;
             }
 
             var element = (IPrintableGeometryInfo)xamlControl;
