@@ -375,7 +375,7 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.PDF.Stage2.TableDimensions
 			
 			for (int i = 0; i < dynamicTable.FooterRows.Count; i++)
 			{
-				DocEngineWpfContainer cell = dynamicTable.GetHeaderCell(i, columnIndex);
+				DocEngineWpfContainer cell = dynamicTable.GetFooterCell(i, columnIndex);
 				if (cell != null)
 				{
 					// Footer cells take the adjustment only when FooterFontSizeChange is set.
