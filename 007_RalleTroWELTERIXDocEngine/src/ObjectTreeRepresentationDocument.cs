@@ -177,12 +177,24 @@ namespace RalleTro.WELTERIX.DocEngine
                     {
                         case JsonToken.StartObject:
 
-                            if (cacheName != null) // Start Object with Key that is not "root"
+                            if (otContainer is ObjectTreeTrunk) // array item
+                            {
+                                ObjectTreeBranch branch = new ObjectTreeBranch();
+                                otContainer.Add(branch);
+                                otContainer = branch;
+                            }
+                            else if (cacheName != null) // Start Object with Key that is not "root"
                             {
                                 ObjectTreeGroup otGroup = new ObjectTreeGroup(cacheName);
                                 otContainer.Add(otGroup);
                                 otContainer = otGroup;
                             }
+                            break;
+
+                        case JsonToken.StartArray:
+                            ObjectTreeTrunk trunk = new ObjectTreeTrunk(cacheName);
+                            otContainer.Add(trunk);
+                            otContainer = trunk;
                             break;
 
                         case JsonToken.PropertyName:
@@ -201,7 +213,8 @@ namespace RalleTro.WELTERIX.DocEngine
                             break;
 
                         case JsonToken.EndObject:
-                            ObjectTreeContainer parentContainer = otContainer.Parent;
+                        case JsonToken.EndArray:
+                            ObjectTreeContainer parentContainer = otContainer.parent;
                             otContainer = parentContainer ?? _document;
                             break;
                     }
