@@ -17,11 +17,16 @@ namespace RalleTro.WELTERIX.DocEngine.Transformation.FnsTxt
 		}
 
 		private readonly IList<DelayedTargetNodeInfo> _delayedTargetNodeInfos = new List<DelayedTargetNodeInfo>();
+		/// <summary>
+		/// Nodes queued in the first pass, in document order, for evaluation after counters are
+		/// final.
+		/// </summary>
 		public IList<DelayedTargetNodeInfo> DelayedTargetNodeInfos
 		{
 			get { return _delayedTargetNodeInfos; }
 		}
 
+		// None leaves values unchanged unless the template sets a casing.
 		private OutputCasing _outputCasing;
 		public OutputCasing OutputCasing
 		{
